@@ -1,0 +1,7 @@
+/// <summary>
+/// JPG is 0 here, but PNG is 0 in IOSGalleryLoadImageFormat; map by name.
+/// </summary>
+public enum AndroidCameraImageFormat {
+	JPG,
+	PNG
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// RESULT_OK is 0, so an unset result reads as success.
+/// </summary>
+public enum InstagramPostResult 
+{
+	RESULT_OK,
+	NO_APPLICATION_INSTALLED,
+	USER_CANCELLED,
+	SYSTEM_VERSION_ERROR,
+	INTERNAL_EXCEPTION
+}
