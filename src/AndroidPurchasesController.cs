@@ -78,7 +78,7 @@ public class AndroidPurchasesController : PurchasesControllerBase
         else
         {
             UnityEngine.Debug.Log("ALLETRO OnBillingConnected failed");
-            PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.SYSTEM_CONNECTION_ERROR);
+            PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.SYSTEM_CONNECTION_ERROR);
         }
     }
 
@@ -92,7 +92,7 @@ public class AndroidPurchasesController : PurchasesControllerBase
         else
         {
             UnityEngine.Debug.Log("ALLETRO OnRetriveProductsFinished Failed");
-            PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCTS_LIST_REQUEST_ERROR);
+            PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCTS_LIST_REQUEST_ERROR);
         }
     }
 
@@ -106,24 +106,24 @@ public class AndroidPurchasesController : PurchasesControllerBase
         {
             if (error == "BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE")
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED")
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR);
             }
             else if (error == "BILLING_RESPONSE_RESULT_USER_CANCELED" || error == "BILLINGHELPERR_USER_CANCELLED")
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.USER_CANCELED_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.USER_CANCELED_ERROR);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE" || error == "BILLING_RESPONSE_RESULT_DEVELOPER_ERROR" ||
                     error == "BILLING_RESPONSE_RESULT_ERROR" || error == "BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED" || error == "error unknown" )
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
             }
             else
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
             }
         }
     }
@@ -133,22 +133,22 @@ public class AndroidPurchasesController : PurchasesControllerBase
         if (isSuccess)
         {
             PurchasesServer.SINGLETON.UnlockInAppProductReward(productIdentifier);
-            PurchasesServer.SINGLETON.NotifySuccess(GameValues.Constants.InAppPurchasesInfo.PurchaseSuccessMsg.PRODUCT_PURCHASE_COMPLETE);
+            PurchasesServer.SINGLETON.NotifySuccess(Constants.InAppPurchasesInfo.PurchaseSuccessMsg.PRODUCT_PURCHASE_COMPLETE);
         }
         else
         {
             if (error == "BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE")
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED")
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE" || error == "BILLING_RESPONSE_RESULT_DEVELOPER_ERROR" ||
                     error == "BILLING_RESPONSE_RESULT_ERROR" || error == "BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED" || error == "error unknown")
             {
-                PurchasesServer.SINGLETON.NotifyError(GameValues.Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
             }
         }
         
@@ -202,7 +202,7 @@ public class AndroidPurchasesController : PurchasesControllerBase
         if (!PurchasesServer.SINGLETON.IsConsumableProduct(ProductID))
         {
             PurchasesServer.SINGLETON.UnlockInAppProductReward(ProductID);
-            PurchasesServer.SINGLETON.NotifySuccess(GameValues.Constants.InAppPurchasesInfo.PurchaseSuccessMsg.PRODUCT_PURCHASE_COMPLETE);
+            PurchasesServer.SINGLETON.NotifySuccess(Constants.InAppPurchasesInfo.PurchaseSuccessMsg.PRODUCT_PURCHASE_COMPLETE);
         }
         else
         {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Xml.Serialization;
-using Constants.GameplayInfo;
+using static Constants.GameplayInfo;
 
 
 /// <summary>

@@ -10,6 +10,9 @@ public class FXPlayer : MonoBehaviour {
     private List<AudioSource> _sources;
     private bool _soundOn = true;
 
+    // Effect clips named by the panels that play them.
+    public enum FxId { BUCK_COLLECT = (int)Constants.SoundInfo.AudioIndices.BuckCollect, MAIL_SPAWN = (int)Constants.SoundInfo.AudioIndices.MailSpawn }
+
 
     public static FXPlayer SINGLETON
     {

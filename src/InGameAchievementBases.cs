@@ -25,7 +25,7 @@ public class InGameAchievementBase : System.IDisposable
     [UnityEngine.SerializeField]
     public List<int> Bucks;
     [UnityEngine.SerializeField]
-    public AchievementInfo.InGameAchievementType Type;
+    public Constants.AchievementInfo.InGameAchievementType Type;
 
     /// <summary>
     /// TierProgress and TierViewed are compared to tell whether a reached tier has been shown yet.
@@ -36,7 +36,7 @@ public class InGameAchievementBase : System.IDisposable
     /// <summary>
     /// The lists are stored by reference, not copied, so Dispose clears the caller's list as well.
     /// </summary>
-    public InGameAchievementBase(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points)
+    public InGameAchievementBase(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points)
     {
         this.Type = type;
         this.CoinBonus = coinBonus;
@@ -67,7 +67,7 @@ public class InGameAchievementGameReset : InGameAchievementBase
     [UnityEngine.SerializeField]
     public List<float> PickTargetLevel;
 
-    public InGameAchievementGameReset(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<int> gameResetCount, List<float> pickTargetLevel)
+    public InGameAchievementGameReset(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<int> gameResetCount, List<float> pickTargetLevel)
         : base(type, spriteName, coinBonus, tierCount, points)
     {
         this.GameResetCount = gameResetCount;
@@ -94,7 +94,7 @@ public class InGameAchievementIntList : InGameAchievementBase
     [UnityEngine.SerializeField]
     public List<int> Values;
 
-    public InGameAchievementIntList(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<int> values)
+    public InGameAchievementIntList(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<int> values)
         : base(type, spriteName, coinBonus, tierCount, points)
     {
         this.Values = values;
@@ -115,7 +115,7 @@ public class InGameAchievementMoneyEarned : InGameAchievementBase
     [UnityEngine.SerializeField]
     public List<Money> TargetMoney;
 
-    public InGameAchievementMoneyEarned(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<Money> targetMoney)
+    public InGameAchievementMoneyEarned(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<Money> targetMoney)
         : base(type, spriteName, coinBonus, tierCount, points)
     {
         this.TargetMoney = targetMoney;
@@ -137,7 +137,7 @@ public class InGameAchievementInvestments : InGameAchievementBase
     [UnityEngine.SerializeField]
     public List<int> Values;
 
-    public InGameAchievementInvestments(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<int> investmentID, List<int> values)
+    public InGameAchievementInvestments(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<int> investmentID, List<int> values)
         : base(type, spriteName, coinBonus, tierCount, points)
     {
         this.InvestmentID = investmentID;
@@ -163,7 +163,7 @@ public class InGameAchievementTapSpeed : InGameAchievementBase
     [UnityEngine.SerializeField]
     public List<float> Seconds;
 
-    public InGameAchievementTapSpeed(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points,
+    public InGameAchievementTapSpeed(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points,
         List<int> tapCount, List<float> seconds)
         : base(type, spriteName, coinBonus, tierCount, points)
     {
@@ -188,7 +188,7 @@ public class InGameAchievementUpgradePick : InGameAchievementBase
     [UnityEngine.SerializeField]
     public List<float> PickTargetLevel;
 
-    public InGameAchievementUpgradePick(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<float> pickTargetLevel)
+    public InGameAchievementUpgradePick(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<float> pickTargetLevel)
         : base(type, spriteName, coinBonus, tierCount, points)
     {
         this.PickTargetLevel = pickTargetLevel;
@@ -214,7 +214,7 @@ public class InGameAchievementUpgradePickRoomLimit : InGameAchievementUpgradePic
     [UnityEngine.SerializeField]
     public List<bool> RoomExit;
 
-    public InGameAchievementUpgradePickRoomLimit(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<float> pickTargetLevel, List<int> roomLevel, List<bool> roomExit)
+    public InGameAchievementUpgradePickRoomLimit(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<float> pickTargetLevel, List<int> roomLevel, List<bool> roomExit)
         : base(type, spriteName, coinBonus, tierCount, points, pickTargetLevel)
     {
         this.RoomLevel = roomLevel;
@@ -244,7 +244,7 @@ public class InGameAchievementUpgradePickTapLimit : InGameAchievementUpgradePick
     [UnityEngine.SerializeField]
     public List<int> TapLimitCount;
 
-    public InGameAchievementUpgradePickTapLimit(AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<float> pickTargetLevel, List<int> tapLimitCount)
+    public InGameAchievementUpgradePickTapLimit(Constants.AchievementInfo.InGameAchievementType type, string spriteName, int coinBonus, int tierCount, List<int> points, List<float> pickTargetLevel, List<int> tapLimitCount)
         : base(type, spriteName, coinBonus, tierCount, points, pickTargetLevel)
     {
         this.TapLimitCount = tapLimitCount;

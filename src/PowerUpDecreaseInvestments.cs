@@ -1,4 +1,4 @@
-using Constants.GameplayInfo;
+using static Constants.GameplayInfo;
 using UnityEngine;
 
 /// <summary>

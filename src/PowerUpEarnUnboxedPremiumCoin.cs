@@ -1,5 +1,5 @@
 using UnityEngine;
-using Constants.GameplayInfo;
+using static Constants.GameplayInfo;
 
 /// <summary>
 /// Class that contains the information regarding the power up that awards the player with premium coins that skip the unboxing process

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Constants.GameplayInfo;
+using static Constants.GameplayInfo;
 
 /// <summary>
 /// Class containing the power up that removes the last investment bought 

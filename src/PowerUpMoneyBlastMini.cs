@@ -1,5 +1,5 @@
 using UnityEngine;
-using Constants.GameplayInfo;
+using static Constants.GameplayInfo;
 
 /// <summary>
 /// Class containing the power up that increases the amount of money the user has, offering a lower value, but with a chance to drow nearly automatically

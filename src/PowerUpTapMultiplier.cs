@@ -1,5 +1,5 @@
 using UnityEngine;
-using Constants.GameplayInfo;
+using static Constants.GameplayInfo;
 
 /// <summary>
 /// Class containing the power up that increases the earning per tap value for a determined amount of time

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Miner.Frontend;
-using Constants.RoomInfo;
-using Assets.Scripts.Miner.Managers;
+using static Constants.RoomInfo;
 
 /// <summary>
 /// A room decoration drawn per level from SpriteList, with a shrink-then-grow animation for

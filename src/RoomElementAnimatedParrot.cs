@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Miner.Frontend;
 
 public class RoomElementAnimatedParrot : RoomElementAnimated
 {

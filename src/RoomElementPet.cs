@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.Scripts.Miner.Frontend;
 
 public class RoomElementPet : RoomElement
 {

@@ -17,6 +17,9 @@ public class SoundServer : MonoBehaviour
     private float _bgMusicVolume = 1.0f;
     private bool _soundON = true;
 
+    // Music clips: BGM1 the normal background music, BGM2 the tap-multiplier music.
+    public enum BGMusic { BGM1 = (int)Constants.SoundInfo.AudioIndices.BGM1, BGM2 = (int)Constants.SoundInfo.AudioIndices.BGM2 }
+
     public static SoundServer SINGLETON
     {
         get

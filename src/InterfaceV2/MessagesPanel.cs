@@ -302,6 +302,12 @@ namespace InterfaceV2 {
                 _isOpen = false;
             }
         }
+
+        // Called by name from ClosePanel: hides the widget OpenPanel showed; the panel itself stays
+        // active so its mail generator keeps running.
+        private void DeactivateGameObject() {
+            PanelMovingTweener.SetActive(false);
+        }
         /*
          *  Utilities
          */

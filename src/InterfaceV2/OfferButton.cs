@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using LevelManager;
+using static LevelManager;
 
 namespace InterfaceV2
 {

@@ -38,12 +38,12 @@ namespace InterfaceV2
 			// never paid twice.
 			if (_isOpen)
 			{
-				HUDManager.SINGLETON.DrawBigCoin(LevelManager.SINGLETON.OfflineIncomeMoney, Color.green, true);
+				HUDManager.SINGLETON.DrawBigCoin(LevelManager.SINGLETON.OfflineIncomeMoney, Color.green, true, false);
 				// Reset only after DrawBigCoin has taken the amount, so the credit uses the full
 				// value before it is cleared.
 				LevelManager.SINGLETON.OfflineIncomeMoney = (Money)0f;
 				LevelManager.SINGLETON.RecolectedIncomeMoney = true;
-				HUDManager.SINGLETON.AddBucksPiggyBank();
+				HUDManager.SINGLETON.AddBucksPiggyBank(1);
 				HUDManager.SINGLETON.OpenPiggyBankReminderPanel();
 				LevelManager.SINGLETON.DisableOfflineIcon();
 				HUDManager.SINGLETON.UpdateDronLauncher();

@@ -1,5 +1,5 @@
 using UnityEngine;
-using LevelManager;
+using static LevelManager;
 
 namespace InterfaceV2
 {

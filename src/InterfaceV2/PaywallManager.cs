@@ -77,8 +77,8 @@ namespace InterfaceV2
             this._currentState = (PaywallItem.PaywallState)PlayerPrefs.GetInt(PlayerPrefsStatus, 0);
             int _unlockedInt = PlayerPrefs.GetInt(PlayerPrefsUnlocked, -1);
             // When the unlocked flag has never been saved (-1) and LevelManager reports a
-            // ControlledBoot, the paywall starts unlocked. Otherwise only a stored 1 unlocks it.
-            if ((_unlockedInt == -1) && (LevelManager.SINGLETON.CheckUpdate() == LevelManager.BootStatus.ControlledBoot))
+            // NEWGAME boot (a fresh install), the paywall starts unlocked. Otherwise only a stored 1 unlocks it.
+            if ((_unlockedInt == -1) && (LevelManager.SINGLETON.CheckUpdate() == LevelManager.BootStatus.NEWGAME))
             {
                 this._unlocked = true;
             }
@@ -407,7 +407,7 @@ namespace InterfaceV2
         private void Save()
         {
             // Nothing is persisted while locked, so PaywallUnlocked stays unset and Awake repeats
-            // the ControlledBoot check on every launch until the paywall unlocks.
+            // the NEWGAME check on every launch until the paywall unlocks.
             if (_unlocked)
             {
                 PlayerPrefs.SetInt(PlayerPrefsLevel, (int)_currentLevel);

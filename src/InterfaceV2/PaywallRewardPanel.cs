@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameElements;
 using UnityEngine;
 
 namespace InterfaceV2

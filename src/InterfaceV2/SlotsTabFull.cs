@@ -604,7 +604,7 @@ namespace InterfaceV2 {
                                                     _prizeList[_chosenRewardIndex].CancelBonus,
                                                     _prizeList[_chosenRewardIndex].CountForTask,
                                                     _prizeList[_chosenRewardIndex].Duration,
-                                                    isThemeTime: true);
+                                                    avatarComment: true);
         }
 
         public void BuyMorePremium()

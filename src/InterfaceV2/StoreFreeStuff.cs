@@ -79,7 +79,7 @@ namespace InterfaceV2 {
 
         private void GivePremiumReward()
         {
-            PowerUpManager.SINGLETON.ActivateEffect(Constants.GameplayInfo.PowerUpTypes.EarnPremiumCoin, Vector3.zero, ReawardQuantity, false, false, 0, isThemeTime:true);
+            PowerUpManager.SINGLETON.ActivateEffect(Constants.GameplayInfo.PowerUpTypes.EarnPremiumCoin, Vector3.zero, ReawardQuantity, false, false, 0, avatarComment: true);
             UpdateValues();
         }
 

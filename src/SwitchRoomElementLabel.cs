@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Label of a room-element switch button. Nothing in the game reads or drives it.
+/// </summary>
+public class SwitchRoomElementLabel : MonoBehaviour
+{
+}

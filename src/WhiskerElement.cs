@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using Constants;
+using UnityEngine;
+
+/// <summary>
+/// Beard or moustache, tinted with the whisker colour. A female avatar shows none (the panel locks
+/// its section); the choice is kept for a switch back.
+/// </summary>
+public class WhiskerElement : AvatarColoredElement
+{
+    public List<Sprite> Sprites = new List<Sprite>();
+
+    protected override AvatarInfo.AvatarSettingsIndexes ColorSlot
+    {
+        get { return AvatarInfo.AvatarSettingsIndexes.WhiskerColor; }
+    }
+
+    public List<Sprite> GetSpriteList()
+    {
+        return Sprites;
+    }
+
+    public void SetElementIndex(int index)
+    {
+        _elementIndex = index;
+        ShowSprite(Sprites, IsFemale);
+    }
+
+    public override void Initialize()
+    {
+        base.Initialize();
+        SetElementIndex(LoadSetting(AvatarInfo.AvatarSettingsIndexes.Whisker, -1));
+    }
+
+    public override void SwitchGender()
+    {
+        SetElementIndex(_elementIndex);
+    }
+
+    public override void SaveSettings()
+    {
+        base.SaveSettings();
+        StoreSetting(AvatarInfo.AvatarSettingsIndexes.Whisker, _elementIndex);
+    }
+}

@@ -1,0 +1,34 @@
+// Test helpers: a fresh save folder and a fresh start of the host's scenes for every test, and the host's commands.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	protected readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	protected GameTest() => Directory.CreateDirectory(SaveFolder);
+
+	/// <summary>Starts the host's scenes on this test's save folder and runs the given seconds.</summary>
+	protected void Start(float seconds = 2f)
+	{
+		Scenes.Start(SaveFolder);
+		PlayerLoop.RunSeconds(seconds);
+	}
+
+	/// <summary>Runs host commands; returns what they printed.</summary>
+	protected static string Run(params string[] lines)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string line in lines) Commands.Run(line, output);
+		return output.ToString();
+	}
+
+	public void Dispose()
+	{
+		try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
+	}
+}
