@@ -84,7 +84,65 @@ public static partial class Scenes
 		logic.LoadingBarSprite = bar;
 		logic.LoadingBarText = text;
 		logic.SceneToLoad = "Gameplay";
+		// The music player, kept through the load (it calls DontDestroyOnLoad itself).
+		GameObject sound = Node("SoundServer", (Transform)null, false);
+		Add<AudioSource>(sound);
+		Add<SoundServer>(sound);
+		sound.SetActive(true);
 		root.SetActive(true);
 		logicObject.SetActive(true);
+	}
+}
+
+public static partial class Scenes
+{
+	// More building blocks for the scenes.
+
+	/// <summary>Sets a private serialized field, as the inspector does.</summary>
+	static void Set(object target, string field, object value)
+	{
+		System.Reflection.FieldInfo info = null;
+		for (Type t = target.GetType(); info == null && t != null; t = t.BaseType)
+			info = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+		if (info == null) throw new ArgumentException(target.GetType().Name + " has no field " + field);
+		info.SetValue(target, value);
+	}
+
+	/// <summary>A button whose click calls target's method (public or not) with the given parameters.</summary>
+	static UIButton Button(GameObject go, MonoBehaviour target, string method, params object[] parameters)
+	{
+		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+		if (target != null) button.onClick.Add(Call(target, method, parameters));
+		return button;
+	}
+
+	/// <summary>An EventDelegate on target's method with its parameter values.</summary>
+	static EventDelegate Call(MonoBehaviour target, string method, params object[] parameters)
+	{
+		EventDelegate call = new EventDelegate(target, method);
+		for (int i = 0; i < parameters.Length; i++) call.parameters[i].value = parameters[i];
+		return call;
+	}
+
+	/// <summary>A WindowTweener on go that shows and hides the given elements (its own child of that name when a string).</summary>
+	static WindowTweener Window(GameObject go, params object[] elements)
+	{
+		WindowTweener window = go.AddComponent<WindowTweener>();
+		foreach (object element in elements)
+			window.ElementList.Add(element is string name ? Node(name, go).transform : ((GameObject)element).transform);
+		return window;
+	}
+
+	/// <summary>A scene button that opens or closes a HUDManagerV2 panel, with its show/hide window.</summary>
+	static InterfaceV2.SceneElement SceneButton(string name, InterfaceV2.UIButtonListener.Mode mode, InterfaceV2.HUDManagerV2.PanelType panel)
+	{
+		GameObject go = Node(name, sceneButtons);
+		Add<UIButton>(go);
+		InterfaceV2.UIButtonListener listener = Add<InterfaceV2.UIButtonListener>(go);
+		listener.mode = mode;
+		listener.PanelType = panel;
+		InterfaceV2.SceneElement element = Add<InterfaceV2.SceneElement>(go);
+		element.SceneButtonTweener = Window(Node(name + "Tweener", sceneButtons), go);
+		return element;
 	}
 }

@@ -333,13 +333,14 @@ public class InvestmentsManager : MonoBehaviour
 
     /// <summary>
     /// This guard does nothing until the coroutine has run its first step and set the running flag.
-    /// Calling it twice before that first step could start two collectors.
+    /// Calling it twice before that first step could start two collectors. A stop still pending on a
+    /// running collector is withdrawn, so that collector goes on.
     /// </summary>
     public void LaunchAutomaticMoneyCollector()
     {
+        this._stopAutomaticMoneyRecollect = false;
         if (!this._isRunningAutomaticRecollect)
         {
-            this._stopAutomaticMoneyRecollect = false;
             base.StartCoroutine(this.AutomaticMoneyCollector());
         }
     }
@@ -400,8 +401,9 @@ public class InvestmentsManager : MonoBehaviour
                 yield return new WaitForSeconds(0.1f);
             }
             // The value read here is the current total at payout time, so a recalculation made
-            // during the wait takes effect on the very next tick.
-            HUDManager.SINGLETON.DrawCoin(this._automaticTotalAmount, false, false);
+            // during the wait takes effect on the very next tick. The total already holds the coin
+            // bonus, so only the double multiplier is applied, as the "/s" label shows it.
+            HUDManager.SINGLETON.DrawCoin(this._automaticTotalAmount * LevelManager.SINGLETON.MoneyDoubleMultiplier, true, false);
         }
         this._isRunningAutomaticRecollect = false;
         yield break;

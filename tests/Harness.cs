@@ -19,6 +19,16 @@ public abstract class GameTest : IDisposable
 		PlayerLoop.RunSeconds(seconds);
 	}
 
+	/// <summary>Starts as a returning player (tutorial done, game saved), after edit has changed the saved state, and runs the given seconds.</summary>
+	protected void StartPlaying(Action<GameProgressInfo> edit = null, float seconds = 2f)
+	{
+		Scenes.Start(SaveFolder);
+		GameProgressInfo progress = ProfileServer.SINGLETON.GameProgressInfo;
+		progress.GameSaved = true;
+		edit?.Invoke(progress);
+		PlayerLoop.RunSeconds(seconds);
+	}
+
 	/// <summary>Runs host commands; returns what they printed.</summary>
 	protected static string Run(params string[] lines)
 	{

@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		static string pendingLoad;
 		static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+		static double fixedDue;
 
 		// Exceptions thrown by game scripts (messages, coroutines, Invoke, Send) and caught by the loop, as Unity logs them.
 		public static readonly List<Exception> Exceptions = new List<Exception>();
@@ -110,7 +111,7 @@ namespace UnityEngine
 			pendingLoad = null;
 			LoadedScene = null;
 			Time.frame = 0;
-			Time.now = Time.levelStart = 0;
+			Time.now = Time.levelStart = fixedDue = 0;
 			Input.touches = 0;
 			Input.down = false;
 			Input.mouse = Input.acc = new Vector3(0f, 0f, 0f);
@@ -156,7 +157,8 @@ namespace UnityEngine
 					b.started = true;
 					if (Engine.Call(b, Engine.M(b).Start) is IEnumerator e) b.StartCoroutine(e);
 				}
-			Phase(snap, m => m.FixedUpdate);
+			// FixedUpdate runs once per fixedDeltaTime of game time, as in Unity (0 to n times a frame).
+			for (fixedDue += 1.0 / 60.0; fixedDue >= Time.fixedDeltaTime; fixedDue -= Time.fixedDeltaTime) Phase(snap, m => m.FixedUpdate);
 			Phase(snap, m => m.Update);
 			Scheduler.Tick();
 			Phase(snap, m => m.LateUpdate);

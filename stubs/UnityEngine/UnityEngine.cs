@@ -83,7 +83,8 @@ namespace UnityEngine
 			return default;
 		}
 
-		public T GetComponentInChildren<T>() { var all = GetComponentsInChildren<T>(false); return all.Length > 0 ? all[0] : default; }
+		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+		public T GetComponentInChildren<T>(bool includeInactive) { var all = GetComponentsInChildren<T>(includeInactive); return all.Length > 0 ? all[0] : default; }
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -308,9 +309,33 @@ namespace UnityEngine
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (r.m_Type0 != null && !go.components.Exists(c => r.m_Type0.IsInstanceOfType(c))) AddComponent(go, r.m_Type0);
 			var comp = (Component)Activator.CreateInstance(type, true);
+			Serialized(comp, 0);
 			Attach(go, comp);
 			if (comp is MonoBehaviour mb && !loading && Running(go)) Wake(mb);
 			return comp;
+		}
+
+		// As Unity's serializer leaves them on a new component: serialized strings, lists, arrays and [Serializable] objects
+		// are never null (empty instead).
+		static void Serialized(object target, int depth)
+		{
+			if (depth > 3) return;
+			for (var type = target.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(object); type = type.BaseType)
+			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.GetValue(target) != null) continue;
+				Type t = f.FieldType;
+				object v = null;
+				if (t == typeof(string)) v = "";
+				else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(t);
+				else if (t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
+				{
+					v = Activator.CreateInstance(t);
+					Serialized(v, depth + 1);
+				}
+				if (v != null) f.SetValue(target, v);
+			}
 		}
 
 		static void Wake(MonoBehaviour mb)
