@@ -63,7 +63,7 @@ public static partial class Scenes
 		Add<RoomElementHandlerManager>(managers);
 		Add<UnboxPremiumDayLimitChecker>(managers).SecondsToCheck = 60f;
 		Add<LeaderboardChecker>(managers).SecondsToCheck = 60f;
-		Add<LocalNotificationsChecker>(managers).SecondsToCheck = 60f;
+		Add<LocalNotificationsChecker>(managers);
 		Add<PurchasesServer>(managers);
 		GameObject sounds = Node("FXPlayer", managers);
 		Add<AudioSource>(sounds);

@@ -106,24 +106,24 @@ public class AndroidPurchasesController : PurchasesControllerBase
         {
             if (error == "BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE")
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR, productIdentifier);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED")
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR, productIdentifier);
             }
             else if (error == "BILLING_RESPONSE_RESULT_USER_CANCELED" || error == "BILLINGHELPERR_USER_CANCELLED")
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.USER_CANCELED_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.USER_CANCELED_ERROR, productIdentifier);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE" || error == "BILLING_RESPONSE_RESULT_DEVELOPER_ERROR" ||
                     error == "BILLING_RESPONSE_RESULT_ERROR" || error == "BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED" || error == "error unknown" )
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR, productIdentifier);
             }
             else
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR, productIdentifier);
             }
         }
     }
@@ -139,16 +139,16 @@ public class AndroidPurchasesController : PurchasesControllerBase
         {
             if (error == "BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE")
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.BILLING_SYSTEM_UNAVALIABLE_ERROR, productIdentifier);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED")
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.PRODUCT_ALREADY_OWNED_ERROR, productIdentifier);
             }
             else if (error == "BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE" || error == "BILLING_RESPONSE_RESULT_DEVELOPER_ERROR" ||
                     error == "BILLING_RESPONSE_RESULT_ERROR" || error == "BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED" || error == "error unknown")
             {
-                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR);
+                PurchasesServer.SINGLETON.NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.UNKNOWN_ERROR, productIdentifier);
             }
         }
         
@@ -166,7 +166,7 @@ public class AndroidPurchasesController : PurchasesControllerBase
             {
                 if (!PurchasesServer.SINGLETON.IsConsumableProduct(info.ID))
                 {
-                    PurchasesServer.SINGLETON.UnlockInAppProductReward(info.ID);
+                    PurchasesServer.SINGLETON.UnlockInAppProductReward(info.ID, true);
                 }
                 else
                 { 

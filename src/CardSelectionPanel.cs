@@ -493,9 +493,6 @@ public class CardSelectionPanel : MonoBehaviour
 
     void OnDestroy()
     {
-        // The shared Cards reward list is emptied when this panel is destroyed, so it must be
-        // filled again before RandomizeCards runs.
-        GameValues.RewardsInfo.Cards.Clear();
         _cardList.Clear();
         _cardList = null;
         _description = null;

@@ -47,8 +47,6 @@ public class DailyReward : MonoBehaviour
 	{
 		InterfaceV2.Reward reward =GameValues .RewardsInfo .Daily [_numReward];
 		
-		LevelManager .SINGLETON .AddPremiumCoin ((int)reward .ModifierValue,true, !reward .CancelBonus );
-																  
 		PowerUpManager .SINGLETON .ActivateEffect (GameValues .RewardsInfo .Daily [_numReward].PowerUpType, Vector3 .zero ,
 			GameValues .RewardsInfo .Daily [_numReward].ModifierValue ,
 			GameValues .RewardsInfo .Daily [_numReward].CancelBonus ,

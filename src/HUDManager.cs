@@ -833,6 +833,7 @@ public class HUDManager : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
+        RoomElement.MaxLevelReached -= maxLevelReached;
         _roomElementsHandler.Clear();
         _coinSpawnController = null;
         _totalMoneyLabel = null;

@@ -280,6 +280,7 @@ public class InAppProductsRewards
 				LevelManager.SINGLETON.CalculateCoinBonus();
 			break;
             case "com.alletro.burgerbillionaire.piggybank":
+            case "com.alletro.burgerbillionaire.piggybankoffer":
                 GoogleAnalyticsServer.SINGLETON.SendWinBucksEvent("InApp_PiggyBank", HUDManager.SINGLETON.GetCurrentBucksPiggyBank(), LevelManager.SINGLETON.CurrentPremiumCoins + HUDManager.SINGLETON.GetCurrentBucksPiggyBank());
                 break;
             default:

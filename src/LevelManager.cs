@@ -493,13 +493,14 @@ public class LevelManager : MonoBehaviour
             { 
                 //  We don't show the rate panel for the premium spin nor in the piggy petition
 
-                if (value != "com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.premiumspin.ToString())
+                if (value != "com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.premiumspin.ToString() &&
+                    !value.StartsWith("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.piggybank.ToString()))
                 {
                     InterfaceV2.HUDManagerV2.SINGLETON.OpenPanel(InterfaceV2.HUDManagerV2.PanelType.RateMePanel, "BuyInApp");
                 }
 
-                // Every purchase except the piggy bank itself adds 10 to the piggy bank.
-                if (value != "com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.piggybank.ToString())
+                // Every purchase except the piggy bank itself (with or without its offer) adds 10 to the piggy bank.
+                if (!value.StartsWith("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.piggybank.ToString()))
                 {
                     HUDManager.SINGLETON.AddBucksPiggyBank(10);
                 }

@@ -143,7 +143,7 @@ public class PurchasesServer : MonoBehaviour
         {
             // An offline buy never reaches the controller; it is reported as a connection error,
             // which also fires the general error event.
-            NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.SYSTEM_CONNECTION_ERROR);
+            NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg.SYSTEM_CONNECTION_ERROR, ProductID);
         }
     }
 
@@ -239,10 +239,10 @@ public class PurchasesServer : MonoBehaviour
     }
 
     /// <summary>
-    /// Every error kind is logged and ends by raising the error event with an empty product ID;
-    /// only a restore error also reports false to restore listeners.
+    /// Every error kind is logged and ends by raising the error event with the failed product's ID
+    /// (empty when no product is concerned); only a restore error also reports false to restore listeners.
     /// </summary>
-    public void NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg Error)
+    public void NotifyError(Constants.InAppPurchasesInfo.PurchaseErrorMsg Error, string ProductID = "")
     {
         Debug.LogWarning("InApp Billing System -- PurchaseServer Error:" + Error.ToString());
         switch (Error)
@@ -272,7 +272,7 @@ public class PurchasesServer : MonoBehaviour
                 break;
         }
 
-        LauchPurchaseProcessErrorEvent(string.Empty);
+        LauchPurchaseProcessErrorEvent(ProductID);
     }
 
     /// <summary>

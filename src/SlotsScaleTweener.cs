@@ -22,10 +22,7 @@ public class SlotsScaleTweener : MonoBehaviour {
 	private TweenScale ts;
 	
 	private float leftOpenScale = 1;
-	/// <summary>
-	/// Never assigned, so it stays 0.
-	/// </summary>
-	private float rightOpenScale;
+	private float rightOpenScale = 1;
 	private float midScale = 0.5f;
 	
 	private bool isLeftOpen;

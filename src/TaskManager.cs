@@ -478,8 +478,5 @@ public class TaskManager:MonoBehaviour
 
     void OnDestroy()
     {
-        // Clears the shared task list when this manager is destroyed, so the list must be filled
-        // again before another TaskManager runs Awake.
-        GameValues.RewardsInfo.Tasks.Clear();        
     }
 }

@@ -15,6 +15,7 @@ public abstract class GameTest : IDisposable
 	/// <summary>Starts the host's scenes on this test's save folder and runs the given seconds.</summary>
 	protected void Start(float seconds = 2f)
 	{
+		FreshProcess();
 		Scenes.Start(SaveFolder);
 		PlayerLoop.RunSeconds(seconds);
 	}
@@ -22,11 +23,19 @@ public abstract class GameTest : IDisposable
 	/// <summary>Starts as a returning player (tutorial done, game saved), after edit has changed the saved state, and runs the given seconds.</summary>
 	protected void StartPlaying(Action<GameProgressInfo> edit = null, float seconds = 2f)
 	{
+		FreshProcess();
 		Scenes.Start(SaveFolder);
 		GameProgressInfo progress = ProfileServer.SINGLETON.GameProgressInfo;
 		progress.GameSaved = true;
 		edit?.Invoke(progress);
 		PlayerLoop.RunSeconds(seconds);
+	}
+
+	/// <summary>What a new process would start from, for the game's static pause reasons that outlive a scene.</summary>
+	static void FreshProcess()
+	{
+		while (LevelManager.GameFlow.IsGamePaused())
+			foreach (LevelManager.GameFlow.PauseTasks task in Enum.GetValues(typeof(LevelManager.GameFlow.PauseTasks))) LevelManager.GameFlow.RemovePauseTask(task);
 	}
 
 	/// <summary>Runs host commands; returns what they printed.</summary>

@@ -203,8 +203,9 @@ namespace InterfaceV2
 		{
 			if (PremiumSpin)
 			{
-				// The callback removes itself only when the premium spin product succeeds.
+				// Both callbacks remove themselves when the purchase succeeds or fails.
 				PurchasesServer.SINGLETON.RegisterPurchaseProcessSuccessful(PremiumSpinInAppPurchased);
+				PurchasesServer.SINGLETON.RegisterPurchaseProcessError(PremiumSpinInAppError);
 				PurchasesServer.SINGLETON.BuyOnlineProduct("com.alletro.burgerbillionaire." + PremiumSpinInAppProductName);
 				return false;
 			}
@@ -247,10 +248,17 @@ namespace InterfaceV2
 			if (ProductID == "com.alletro.burgerbillionaire." + PremiumSpinInAppProductName)
 			{
 				PurchasesServer.SINGLETON.UnregisterPurchaseProcessSuccessful(PremiumSpinInAppPurchased);
+				PurchasesServer.SINGLETON.UnregisterPurchaseProcessError(PremiumSpinInAppError);
 
 				FXPlayer.SINGLETON.PlaySound(GameplayInfo.SoundTypes.DrumLoop, true);
 				LaunchChangeSpriteCoroutine();
 			}
+		}
+
+		private void PremiumSpinInAppError(string ProductID)
+		{
+			PurchasesServer.SINGLETON.UnregisterPurchaseProcessSuccessful(PremiumSpinInAppPurchased);
+			PurchasesServer.SINGLETON.UnregisterPurchaseProcessError(PremiumSpinInAppError);
 		}
 
 		private void OpenWinPanel(int index)

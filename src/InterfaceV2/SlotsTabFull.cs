@@ -377,7 +377,7 @@ namespace InterfaceV2 {
             BackButtonGameObject.GetComponent<UIButton>().isEnabled = false;
             PrizeButtonGameObject.GetComponent<UIButton>().isEnabled = false;
             BuyPremiumButtonGameObject.GetComponent<UIButton>().isEnabled = false;
-            TapToSpinGameObject.GetComponentInChildren<UIButton>().isEnabled = false;
+            TapToSpinGameObject.GetComponentInChildren<UIButton>(true).isEnabled = false;
         }
 
         private void UnlockButtons()
@@ -385,7 +385,7 @@ namespace InterfaceV2 {
             BackButtonGameObject.GetComponent<UIButton>().isEnabled = true;
             PrizeButtonGameObject.GetComponent<UIButton>().isEnabled = true;
             BuyPremiumButtonGameObject.GetComponent<UIButton>().isEnabled = true;
-            TapToSpinGameObject.GetComponentInChildren<UIButton>().isEnabled = true;
+            TapToSpinGameObject.GetComponentInChildren<UIButton>(true).isEnabled = true;
         }
 
         public void TryToStartSpin()

@@ -86,7 +86,9 @@ namespace InterfaceV2 {
         private void OnApplicationFocus(bool state)
         {
             // Only one pending reward is paid per focus return; if both flags are set, Facebook
-            // pays first and Twitter waits for the next focus gain.
+            // pays first and Twitter waits for the next focus gain. Leaving the app after a press
+            // (to the page) is what earns the reward.
+            if(!state) _giveReward = _facebookActivated || _twitterActivated;
             if(state && _giveReward) {
                 if(_facebookActivated) {
                     GoogleAnalyticsServer.SINGLETON.SendWinBucksEvent

@@ -33,6 +33,7 @@ namespace InterfaceV2
 		public void UpdateOnChangeLanguage()
 		{
 			UpdateAllValues();
+			HUDManager.SINGLETON.UpdateTaskInGameLabel();
 		}
 
 		/// <summary>

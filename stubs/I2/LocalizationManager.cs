@@ -1,7 +1,7 @@
 // Stands in for I2 Localization's I2.Loc.LocalizationManager: translates terms from the game's terms table
-// (Data/I2Languages.tsv beside the game: "Term<TAB>English<TAB>Spanish", one row per term), read once on first use.
-// Languages are the table's columns; the first one (English) is current at start. A term the table lacks reads as null,
-// as I2 gives for a term it does not have.
+// (Data/I2Languages.tsv beside the game: "Term<TAB>English (United States)<TAB>Spanish (Spain)", one row per term), read
+// once on first use. Languages are the table's columns, named as the game names them; the first one is current at start.
+// A term the table lacks reads as null, as I2 gives for a term it does not have.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -10,11 +10,29 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
-	/// <summary>One argument of the target method; its value is passed when the delegate runs.</summary>
+	/// <summary>
+	/// One argument of the target method; its value is passed when the delegate runs. Bound to obj and field, the
+	/// value is that field or property of obj as it reads at the time of the call (e.g. an input's "value").
+	/// </summary>
 	[System.Serializable]
 	public class Parameter
 	{
-		public object value;
+		public Object obj;
+		public string field;
+		object mValue;
+
+		public object value
+		{
+			get
+			{
+				string name = @field;
+				if (obj == null || string.IsNullOrEmpty(name)) return mValue;
+				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+				PropertyInfo property = obj.GetType().GetProperty(name, flags);
+				return property != null ? property.GetValue(obj) : obj.GetType().GetField(name, flags).GetValue(obj);
+			}
+			set { mValue = value; }
+		}
 	}
 
 	public MonoBehaviour target;

@@ -105,16 +105,28 @@ public class UIPopupList : MonoBehaviour
 	public void Clear() { items.Clear(); }
 }
 
-/// <summary>A text field; its value is shown in its label.</summary>
+/// <summary>A text field; its value is shown in its label. A changed value runs onChange with current set to this input.</summary>
 public class UIInput : MonoBehaviour
 {
+	public static UIInput current;
 	public UILabel label;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 	string mValue = "";
 
 	public string value
 	{
 		get { return mValue; }
-		set { mValue = value ?? ""; if (label != null) label.text = mValue; }
+		set
+		{
+			string text = value ?? "";
+			if (label != null) label.text = text;
+			if (mValue == text) return;
+			mValue = text;
+			UIInput previous = current;
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = previous; }
+		}
 	}
 }
 
