@@ -292,7 +292,9 @@ public static partial class Scenes
 
 	static void BuildCorePanels(PopupController popups)
 	{
-		Add<WindowHandler>(Node("7SleepPanel", panels)).WindowToShow = Window(Node("7SleepWindow", panels), "Content");
+		WindowTweener sleep = Window(Node("7SleepWindow", panels), "Content");
+		Label("SleepLabel", sleep.ElementList[0].gameObject, "Zzz... tap to wake up");
+		Add<WindowHandler>(Node("7SleepPanel", panels)).WindowToShow = sleep;
 		GameObject statsPanel = Node("5StatsPanel", panels);
 		GameObject statsLabels = Node("StatsLabels", statsPanel);
 		WindowTweener statsWindow = Window(statsPanel, statsLabels);

@@ -185,12 +185,7 @@ public static partial class Scenes
 		(panel.HairColorElement, panel.WhiskerColorElement, panel.ShirtColorElement) = (hair, whisker, shirt);
 		(panel.FaceColorElement, panel.NeckColorElement, panel.LeftArmColorElement, panel.RightArmColorElement) = (face, neck, leftArm, rightArm);
 
-		UIInput input = Add<UIInput>(Node("NameInput", go));
-		input.label = Label("Label", input.gameObject);
-		EventDelegate rename = Call(controller, "set_AvatarName");
-		(rename.parameters[0].obj, rename.parameters[0].field) = (input, "value");
-		input.onChange.Add(rename);
-		hud.AvatarNameInput = input;
+		hud.AvatarNameInput = NameInput(go, controller);
 
 		panel.AvatarPanelHeader = Node("Header", go);
 		GameObject gender = Node("GenderButton", panel.AvatarPanelHeader);
@@ -207,9 +202,7 @@ public static partial class Scenes
 			Button(save, controller, "SaveAvatarSettings").onClick.Add(Call(level, "DeactivateAvatarCreation"));
 		// Cancel: the saved look and name come back.
 		UIButton cancel = Button(Node("CancelButton", go), controller, "LoadSettings");
-		EventDelegate savedName = Call(hud, "SetAvatarCreationName");
-		(savedName.parameters[0].obj, savedName.parameters[0].field) = (controller, "AvatarName");
-		cancel.onClick.Add(savedName);
+		cancel.onClick.Add(Bound(hud, "SetAvatarCreationName", controller, "AvatarName"));
 		cancel.onClick.Add(Call(level, "DeactivateAvatarCreation"));
 
 		GameObject sections = Node("Sections", go);
@@ -253,6 +246,23 @@ public static partial class Scenes
 		hud.HUDButtons.Add(open);
 	}
 
+	/// <summary>The "NameInput" under panel: what is typed becomes the avatar's name.</summary>
+	static UIInput NameInput(GameObject panel, AvatarController controller)
+	{
+		UIInput input = Add<UIInput>(Node("NameInput", panel));
+		input.label = Label("Label", input.gameObject);
+		input.onChange.Add(Bound(controller, "set_AvatarName", input, "value"));
+		return input;
+	}
+
+	/// <summary>A call of target's method with the value that obj's field (or property) holds at the time of the call.</summary>
+	static EventDelegate Bound(MonoBehaviour target, string method, Object obj, string field)
+	{
+		EventDelegate call = Call(target, method);
+		(call.parameters[0].obj, call.parameters[0].field) = (obj, field);
+		return call;
+	}
+
 	/// <summary>
 	/// The older avatar-creation scene: its own room and avatar, a HUD with the two currencies as last saved by Gameplay
 	/// (PersistentGameplayData) and the name input, the avatar's save, and a button back to Gameplay.
@@ -265,19 +275,12 @@ public static partial class Scenes
 		BuildRoomElements(roomObject);
 		Add<AvatarCreationManager>(roomObject);
 		GameObject root = Node("UI Root", (Transform)null, false);
-		Add<UIRoot>(root);
-		Add<Camera>(Node("Camera", root));
-		Add<UICamera>(root.transform.Find("Camera").gameObject);
 		GameObject headerObject = Node("Header", Node("GameplayHUD", root));
 		Label("Label", Node("CurrentMoney", headerObject));
 		Label("Label", Node("PremiumCoins", headerObject));
 		GameObject panel = Node("AvatarPanel", root);
-		UIInput input = Add<UIInput>(Node("NameInput", panel));
-		input.label = Label("Label", input.gameObject);
 		AvatarController controller = avatarObject.GetComponent<AvatarController>();
-		EventDelegate rename = Call(controller, "set_AvatarName");
-		(rename.parameters[0].obj, rename.parameters[0].field) = (input, "value");
-		input.onChange.Add(rename);
+		NameInput(panel, controller);
 		Button(Node("SaveButton", panel), controller, "SaveAvatarSettings");
 		LoadScene back = Add<LoadScene>(Node("BackButton", panel));
 		back.SceneName = "Gameplay";

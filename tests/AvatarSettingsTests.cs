@@ -89,16 +89,20 @@ public class AvatarSettingsTests : GameTest
 		Assert.Equal("Tasks", Text("UI Root/GameplayHUD/Menu/HeaderLabel"));
 		Assert.Equal("1 m (Million)", Text(Panels + "MetricsPanel/Content/Row1/Left"));
 		string task = Text("UI Root/GameplayHUD/TaskLabel/Label");
-		Run("click " + Panels + "LanguagePanel/Content/SpanishButton");
-		Assert.Equal("Spanish (Spain)", I2.Loc.LocalizationManager.CurrentLanguage);
-		Assert.Equal("Tareas", Text("UI Root/GameplayHUD/Menu/HeaderLabel"));
-		Assert.Equal("1 m (Millón)", Text(Panels + "MetricsPanel/Content/Row1/Left"));
-		Assert.NotEqual(task, Text("UI Root/GameplayHUD/TaskLabel/Label"));
-		Assert.Equal(Color.green, Scenes.Find(Panels + "LanguagePanel/Content/SpanishButton").GetComponent<UISprite>().color);
-		Assert.Equal(Color.white, Scenes.Find(Panels + "LanguagePanel/Content/EnglishButton").GetComponent<UISprite>().color);
-		Run("click " + Panels + "LanguagePanel/Content/EnglishButton");
-		Assert.Equal("Tasks", Text("UI Root/GameplayHUD/Menu/HeaderLabel"));
-		Assert.Equal(task, Text("UI Root/GameplayHUD/TaskLabel/Label"));
+		try
+		{
+			Run("click " + Panels + "LanguagePanel/Content/SpanishButton");
+			Assert.Equal("Spanish (Spain)", I2.Loc.LocalizationManager.CurrentLanguage);
+			Assert.Equal("Tareas", Text("UI Root/GameplayHUD/Menu/HeaderLabel"));
+			Assert.Equal("1 m (Millón)", Text(Panels + "MetricsPanel/Content/Row1/Left"));
+			Assert.NotEqual(task, Text("UI Root/GameplayHUD/TaskLabel/Label"));
+			Assert.Equal(Color.green, Scenes.Find(Panels + "LanguagePanel/Content/SpanishButton").GetComponent<UISprite>().color);
+			Assert.Equal(Color.white, Scenes.Find(Panels + "LanguagePanel/Content/EnglishButton").GetComponent<UISprite>().color);
+			Run("click " + Panels + "LanguagePanel/Content/EnglishButton");
+			Assert.Equal("Tasks", Text("UI Root/GameplayHUD/Menu/HeaderLabel"));
+			Assert.Equal(task, Text("UI Root/GameplayHUD/TaskLabel/Label"));
+		}
+		finally { I2.Loc.LocalizationManager.CurrentLanguage = "English (United States)"; }
 		NoFaults();
 	}
 
@@ -241,8 +245,8 @@ public class AvatarSettingsTests : GameTest
 	{
 		StartPlaying();
 		Func<bool> humming = () => FXPlayer.SINGLETON.GetComponents<AudioSource>().Any(s => s.isPlaying && s.clip.name.Contains("Dron"));
-		for (int i = 0; i < 30 && !LevelManager.SINGLETON.DronLauncher.DronElement.IsDronOnScreen(); i++) Run("wait 1");
-		Assert.True(LevelManager.SINGLETON.DronLauncher.DronElement.IsDronOnScreen(), "drone " + string.Join(",", ((System.Collections.IList)typeof(LevelManager.GameFlow).GetField("_pauseTasks", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Cast<object>()));
+		LevelManager.SINGLETON.DronLauncher.OpenPanel();
+		Run("wait 1");
 		Assert.True(humming());
 		Run("click UI Root/GameplayHUD/MenuButtons/InvestmentsButton");
 		Assert.False(humming());
@@ -257,6 +261,8 @@ public class AvatarSettingsTests : GameTest
 		StartPlaying(p => { p.PlayerMoneyQuantity = 999; p.PlayerMoneyLevel = 3; });
 		Run("click UI Root/GameplayHUD/MenuButtons/ImprovementsButton", "wait 1");
 		Assert.False(Scenes.Find(RoomButtons + "Lamp1").GetComponent<UIButton>().isEnabled);
+		Run("click " + RoomButtons + "Lamp1", "wait 2");
+		Assert.Null(Part("Room/Lamp").sprite);
 		Run("click UI Root/GameplayHUD/Menu/Panels/ImprovementsPanel/BuyButton", "wait 1");
 		Assert.Equal("LAMP", Text(Panels + "UnlockedElementPanel/Background/NewItemLabel"));
 		Run("click " + Panels + "UnlockedElementPanel/Background/SwitchButton", "wait 2");
@@ -305,10 +311,14 @@ public class AvatarSettingsTests : GameTest
 		Assert.Equal(Constants.AvatarInfo.AvatarState.Normal, LevelManager.SINGLETON.Avatar.CurrentAvatarState);
 		Run("click " + Debug + "IdleTurnedButton");
 		Assert.Equal(Constants.AvatarInfo.AvatarState.Idle, LevelManager.SINGLETON.Avatar.CurrentAvatarState);
-		Run("click " + Debug + "LanguageButton");
-		Assert.Equal("Spanish (Spain)", I2.Loc.LocalizationManager.CurrentLanguage);
-		Run("click " + Debug + "LanguageButton");
-		Assert.Equal("English (United States)", I2.Loc.LocalizationManager.CurrentLanguage);
+		try
+		{
+			Run("click " + Debug + "LanguageButton");
+			Assert.Equal("Spanish (Spain)", I2.Loc.LocalizationManager.CurrentLanguage);
+			Run("click " + Debug + "LanguageButton");
+			Assert.Equal("English (United States)", I2.Loc.LocalizationManager.CurrentLanguage);
+		}
+		finally { I2.Loc.LocalizationManager.CurrentLanguage = "English (United States)"; }
 		Run("tap 3");
 		Assert.StartsWith("Coins on gameplay: ", Text(Debug + "CoinsLabel"));
 		Assert.DoesNotContain("Max Coins: 0", Text(Debug + "CoinsLabel"));

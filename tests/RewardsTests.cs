@@ -159,6 +159,7 @@ public class RewardsTests : GameTest
 	[Fact]
 	public void HeldDroneBoxOpensAndCountsForTheTaskAndTheLeaderboard()
 	{
+		UnityEngine.Random.InitState(1);
 		OnlineStoreServicesServer.SINGLETON.Leaderboards.Clear();
 		Play(p => p.TaskUserSettings = new TaskUserSettings { CurrentTaskType = (int)TaskInfo.TaskType.BoxOpened, TargetNumber = 1, RemainingNumber = 1,
 			RewardType = (int)Kind.EarnPremiumCoin, RewardValue = 2 });
