@@ -14,7 +14,9 @@ public static partial class Scenes
 		sceneButtons.transform.Find("5Dron/Box/HoldSprite").GetComponent<EMSpriteAnimation>().enabled = true;
 		GameObject daily = panels.transform.Find("24DailyRewardPanel/Content").gameObject;
 		WindowTweener dailyWindow = daily.transform.parent.GetComponent<WindowTweener>();
-		Button(Node("ClaimButton", daily), hud, "GiveDailyReward").onClick.Add(Call(dailyWindow, "ClosePanel"));
+		UIButton claim = Button(Node("ClaimButton", daily), hud, "GiveDailyReward");
+		claim.onClick.Add(Call(dailyWindow, "ClosePanel"));
+		Label("Label", claim.gameObject, "Claim");
 		ReadySkipPanel readySkip = panels.transform.Find("18ReadySkip").GetComponent<ReadySkipPanel>();
 		WindowTweener readySkipWindow = readySkip.GetComponent<WindowTweener>();
 		GameObject readySkipContent = readySkip.transform.Find("Content").gameObject;

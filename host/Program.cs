@@ -55,6 +55,16 @@ public static class Commands
 				if (target == null) output.WriteLine("no object at " + arg);
 				else { UICamera.Click(target); PlayerLoop.RunFrames(1); }
 				return true;
+			case "hold":
+				string[] hold = (arg ?? "").Split(' ');
+				GameObject held = Scenes.Find(string.Join(" ", hold.Take(hold.Length - 1)));
+				if (hold.Length < 2 || !float.TryParse(hold[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float heldFor)) break;
+				if (held == null) { output.WriteLine("no object at " + string.Join(" ", hold.Take(hold.Length - 1))); return true; }
+				UICamera.Press(held, true);
+				PlayerLoop.RunSeconds(heldFor);
+				UICamera.Press(held, false);
+				PlayerLoop.RunFrames(1);
+				return true;
 			case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
 				PlayerLoop.RunSeconds(seconds);
 				return true;

@@ -810,9 +810,9 @@ public class LevelManager : MonoBehaviour
 
         StatsManager.SINGLETON.UnboxedPremium += unboxed;
 
-        // The drawn amount includes the premium multiplier; the counter above holds unmultiplied
-        // coins.
-        HUDManager.SINGLETON.DrawPremiumCoin(unboxed * _premiumMultiplier, false, true);
+        // The coin applies the premium multiplier when it arrives; the counter above holds
+        // unmultiplied coins.
+        HUDManager.SINGLETON.DrawPremiumCoin(unboxed, false, false);
 
         return unboxed;
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Constants;
 using UnityEngine;
 using Xunit;
@@ -11,29 +10,23 @@ public class RewardsTests : GameTest
 	const string Cards = Panels + "4CardsPanel/Content/2CardsPanel", Actions = Cards + "/ConsumiblePanel";
 
 	static LevelManager Level => LevelManager.SINGLETON;
-	static double Cash => Level.CurrentMoney.NumericValue * Math.Pow(1000, Level.CurrentMoney.CurrentLevel);
+	static double Cash => V(Level.CurrentMoney);
+	static double V(Money m) => m.NumericValue * Math.Pow(1000, m.CurrentLevel);
 	static int Piggy => HUDManager.SINGLETON.GetCurrentBucksPiggyBank();
 	static bool Shown(string path) => Scenes.Find(path) != null;
 	static void Effect(Kind kind, float modifier, float duration = 0f) => PowerUpManager.SINGLETON.ActivateEffect(kind, Vector3.zero, modifier, false, false, duration);
 
-	/// <summary>
-	/// A returning player with three of the first investment (3/s income, piggy bank unlocked). The game-wide pause list
-	/// is static and outlives a test that ended paused (tutorial, sleep), so it is emptied first.
-	/// </summary>
+	/// <summary>A returning player with three of the first investment (3/s income, piggy bank unlocked).</summary>
 	void Play(Action<GameProgressInfo> edit = null, int investments = 3)
 	{
-		for (int i = 0; i < 5; i++)
-			foreach (LevelManager.GameFlow.PauseTasks task in Enum.GetValues(typeof(LevelManager.GameFlow.PauseTasks)))
-				LevelManager.GameFlow.RemovePauseTask(task);
 		StartPlaying(p => { p.InvestmentsSettings.InvestmentsInfo[0] = investments; edit?.Invoke(p); });
 	}
 
 	/// <summary>Plays, tapping now and then so that sleep mode stays away, until the card panel is dealt.</summary>
-	CardSelectionPanel WaitForCards()
+	void WaitForCards()
 	{
 		for (int i = 0; i < 30 && !Shown(Cards); i++) Run("tap", "wait 20");
 		Assert.True(Shown(Cards));
-		return Scenes.Find(Panels + "4CardsPanel/Content").GetComponent<CardSelectionPanel>();
 	}
 
 	/// <summary>Puts the given reward on the first card and picks it.</summary>
@@ -167,8 +160,7 @@ public class RewardsTests : GameTest
 		for (int i = 0; i < 30 && !dron.Showing; i++) Run("wait 1");
 		Assert.Equal("UI Root/GameplayHUD/SceneButtons/Box/NameLabel: Press and hold\n",
 			Run("click UI Root/GameplayHUD/SceneButtons/5Dron/Box", "wait 3", "show UI Root/GameplayHUD/SceneButtons/Box"));
-		UICamera.Press(Scenes.Find("UI Root/GameplayHUD/SceneButtons/Box"), true);
-		Run("wait 2");
+		Run("hold UI Root/GameplayHUD/SceneButtons/Box 2");
 		Assert.Equal(1, StatsManager.SINGLETON.BoxesOpened);
 		Assert.True(TaskManager.SINGLETON.IsTaskCompleted);
 		Assert.Equal(1, OnlineStoreServicesServer.SINGLETON.Leaderboards["BoxesOpened"]);
@@ -201,6 +193,18 @@ public class RewardsTests : GameTest
 		Play(p => p.UnboxedPremiumUserSettings = new UnboxedPremiumUserSettings { UnboxedCoins = 25, LastUnboxedDate = DateTime.Now.AddHours(-25) });
 		Assert.Equal(0, Level.UnboxedPremiumCoins);
 		Assert.True(Level.CanUnboxPremiumCoin());
+	}
+
+	[Fact]
+	public void UnboxedAndBoxedBucksAreDoubledOnceWithTheDoubleBucksPurchase()
+	{
+		Play();
+		Level.PremiumDoubleMultiplier = 2;
+		Effect(Kind.EarnPremiumUnboxedCoin, 3);
+		Effect(Kind.EarnPremiumCoin, 5);
+		Run("wait 3");
+		Assert.Equal(16, Level.CurrentPremiumCoins);
+		Assert.Equal(3, Level.UnboxedPremiumCoins);
 	}
 
 	[Fact]
@@ -322,5 +326,4 @@ public class RewardsTests : GameTest
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 
-	static double V(Money m) => m.NumericValue * Math.Pow(1000, m.CurrentLevel);
 }
