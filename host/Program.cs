@@ -65,6 +65,13 @@ public static class Commands
 				UICamera.Press(held, false);
 				PlayerLoop.RunFrames(1);
 				return true;
+			case "type":
+				int split = (arg ?? "").LastIndexOf(' ');
+				UIInput input = split > 0 ? Scenes.Find(arg.Substring(0, split))?.GetComponent<UIInput>() : null;
+				if (input == null) { output.WriteLine("no input at " + arg); return true; }
+				input.value = arg.Substring(split + 1);
+				PlayerLoop.RunFrames(1);
+				return true;
 			case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
 				PlayerLoop.RunSeconds(seconds);
 				return true;
