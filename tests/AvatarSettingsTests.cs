@@ -167,7 +167,7 @@ public class AvatarSettingsTests : GameTest
 			Run("click " + Rate + "MainPanel/NoButton", "wait 1");
 			Assert.Equal(1f, Shown("FeedbackPanel"));
 			Run("click " + Rate + "FeedbackPanel/SendButton", "wait 1");
-			Assert.Equal("Burger Clicker 2.6.13 Feedback", AndroidSocialGate.SentMails.Single().Subject);
+			Assert.EndsWith(" 2.6.13 Feedback", AndroidSocialGate.SentMails.Single().Subject);
 			Assert.Equal(0f, Shown("MainPanel") + Shown("FeedbackPanel"));
 			Assert.Equal(1, PlayerPrefs.GetInt("RateMePosponed"));
 			HUDManagerV2.SINGLETON.OpenPanel(HUDManagerV2.PanelType.RateMePanel, "ClaimAchievement");

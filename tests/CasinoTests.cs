@@ -107,7 +107,7 @@ public class CasinoTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("PremiumSpins"));
 		Assert.True(Enabled(Machine + "BackButton"));
 
-		AlleTro.Bridge.MarkPaidForTest("com.alletro.burgerbillionaire.premiumspinx10");
+		AlleTro.Bridge.MarkPaidForTest(GameInfo.InApps.Prefix + GameInfo.InApps.Ids.premiumspinx10);
 		Run("click " + Machine + "BuyPremiumSpinX10Button", "wait 1");
 		Assert.Equal("x10", Text(Machine + "Marker/SpinsLabel"));
 		Assert.Equal(10, PlayerPrefs.GetInt("PremiumSpins"));
@@ -154,7 +154,7 @@ public class CasinoTests : GameTest
 		Run("click " + Classic + "LeftSlot", "wait 1", "click " + Classic + "LeftSlot/BuyButton", "wait 4");
 		Assert.Null(Scenes.Find("UI Root/GameplayHUD/Panels/CasinoWinPanel/WindowBackground"));
 
-		AlleTro.Bridge.MarkPaidForTest("com.alletro.burgerbillionaire.premiumspin");
+		AlleTro.Bridge.MarkPaidForTest(GameInfo.InApps.Prefix + GameInfo.InApps.Ids.premiumspin);
 		Run("click UI Root/GameplayHUD/Menu/Panels/SlotsPanel/PremiumSlotButton", "wait 1", "click " + Machine + "BuyPremiumSpinButton", "wait 4");
 		Assert.NotNull(Text(Machine + "RewardDescription"));
 		Assert.Null(Scenes.Find("UI Root/GameplayHUD/Panels/CasinoWinPanel/WindowBackground"));

@@ -14,7 +14,7 @@ namespace GameInfo
             JalviTra
         }
 
-        // This build's products are "com.alletro.burgerbillionaire.*" (InApps.Prefix).
+        // The account whose prefix this build's products carry (InApps.Prefix).
         public static Account account = Account.AlleTro;
     }
 }

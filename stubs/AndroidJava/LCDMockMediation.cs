@@ -1,4 +1,4 @@
-// Stands in for the Java ad-mediation class com.alletro.lcdmockmediation.LCDMockMediation that LCDMediationAndroid calls
+// Stands in for the Java ad-mediation class that LCDMediationAndroid names (see the attribute below) and reaches
 // through AndroidJavaClass. It answers as an ad network: init loads one ad of every type; showing an ad reports shown,
 // rewarded (rewarded video only) and closed, then loads the next ad of that type; a banner is shown and stays. Every
 // answer goes to the listener proxy by method name (AndroidJavaProxy.Invoke), every call is reported on standard error.
