@@ -50,16 +50,16 @@ public static class Commands
 				if (arg != null && !int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out taps)) break;
 				for (int i = 0; i < taps; i++) PlayerLoop.Tap(new Vector2(Screen.width / 2f, Screen.height / 2f));
 				return true;
-			case "click":
+			case "click" when arg != null:
 				GameObject target = Scenes.Find(arg);
 				if (target == null) output.WriteLine("no object at " + arg);
 				else { UICamera.Click(target); PlayerLoop.RunFrames(1); }
 				return true;
 			case "hold":
-				string[] hold = (arg ?? "").Split(' ');
-				GameObject held = Scenes.Find(string.Join(" ", hold.Take(hold.Length - 1)));
-				if (hold.Length < 2 || !float.TryParse(hold[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out float heldFor)) break;
-				if (held == null) { output.WriteLine("no object at " + string.Join(" ", hold.Take(hold.Length - 1))); return true; }
+				int last = (arg ?? "").LastIndexOf(' ');
+				if (last < 1 || !float.TryParse(arg.Substring(last + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float heldFor)) break;
+				GameObject held = Scenes.Find(arg.Substring(0, last));
+				if (held == null) { output.WriteLine("no object at " + arg.Substring(0, last)); return true; }
 				UICamera.Press(held, true);
 				PlayerLoop.RunSeconds(heldFor);
 				UICamera.Press(held, false);
