@@ -36,7 +36,13 @@ public static partial class Scenes
 		Add<CloseMainMenuChecker>(levelObject);
 		Add<NGUISocialButtons>(levelObject);
 		Add<DailyReward>(levelObject);
-		Add<BubbleController>(Node("BubbleController", logic));
+		BubbleController bubble = Add<BubbleController>(Node("BubbleController", logic));
+		for (int i = 1; i <= 3; i++)
+		{
+			bubble.GoodSpeechTerms.Add("Speech/Good" + i);
+			bubble.BadSpeechTerms.Add("Speech/Bad" + i);
+			bubble.IdleSpeechTerms.Add("Speech/Idle" + i);
+		}
 		managers = Node("Managers", logic);
 		Add<InvestmentsManager>(managers).InvestmentTitleTerm = "Investments/Investment{0}";
 		Add<PowerUpManager>(managers);
@@ -96,6 +102,9 @@ public static partial class Scenes
 		panels = Node("Panels", gameplayHud);
 		BuildCorePanels(popups);
 		BuildTutorial();
+		// The avatar's speech bubble, above the scene.
+		bubble.Bubble = Node("Bubble", uiRoot);
+		bubble.BubbleLabel = Label("BubbleLabel", bubble.Bubble);
 		foreach (string particles in new[] { "_coinParticles", "_coinParticlesBack", "_billParticles", "_billParticlesBack", "_casinoTicketsParticles" })
 			Set(hud, particles, Add<ParticleSystem>(Node(particles.TrimStart('_'), uiRoot)));
 		GameObject unboxed = Node("UnboxedPremiumLabel", uiRoot);
