@@ -163,12 +163,7 @@ public class UITable : MonoBehaviour
 	public bool repositionNow;
 
 	/// <summary>The children in order, active or not.</summary>
-	public List<Transform> GetChildList()
-	{
-		List<Transform> list = new List<Transform>();
-		for (int i = 0; i < transform.childCount; i++) list.Add(transform.GetChild(i));
-		return list;
-	}
+	public List<Transform> GetChildList() => NGUITools.Children(transform);
 
 	public virtual void Reposition()
 	{
@@ -197,12 +192,7 @@ public class UIGrid : MonoBehaviour
 	public bool repositionNow;
 
 	/// <summary>The children in order, active or not.</summary>
-	public List<Transform> GetChildList()
-	{
-		List<Transform> list = new List<Transform>();
-		for (int i = 0; i < transform.childCount; i++) list.Add(transform.GetChild(i));
-		return list;
-	}
+	public List<Transform> GetChildList() => NGUITools.Children(transform);
 
 	public virtual void Reposition()
 	{
