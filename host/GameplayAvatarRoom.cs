@@ -95,7 +95,10 @@ public static partial class Scenes
 				pet.RightPoint = new Vector3(200, 0, 0);
 				walk.onFinished.Add(Call(pet, "PetInTargetPoint"));
 				RoomElementPet petElement = Add<RoomElementPet>(element);
-				for (int i = 0; i < RoomLevels[(int)id]; i++) petElement.ControllerList.Add(new RuntimeAnimatorController { name = "Pet" + i });
+				// Each pet's Stop clip tells the pet, at its end, that it has stopped.
+				AnimationEvent[] stopped = { new AnimationEvent { functionName = "StopAnimationCompleted", time = 1f } };
+				for (int i = 0; i < RoomLevels[(int)id]; i++)
+					petElement.ControllerList.Add(new RuntimeAnimatorController { name = "Pet" + i, events = { ["StopTrigger"] = stopped } });
 				roomElement = petElement;
 			}
 			else if (id == RoomType.Goose || id == RoomType.Parrot)

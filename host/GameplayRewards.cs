@@ -21,7 +21,11 @@ public static partial class Scenes
 		WindowTweener readySkipWindow = readySkip.GetComponent<WindowTweener>();
 		GameObject readySkipContent = readySkip.transform.Find("Content").gameObject;
 		Button(Node("ReadyButton", readySkipContent), readySkip, "ThrowPower").onClick.Add(Call(readySkipWindow, "ClosePanel"));
-		Button(Node("SkipButton", readySkipContent), readySkip, "Cancel").onClick.Add(Call(readySkipWindow, "ClosePanel"));
+		// Skip hides the panel through a window handler, whose reverse also lets the drone fly again in a special delivery.
+		GameObject skip = Node("SkipButton", readySkipContent);
+		WindowHandler skipHandler = Add<WindowHandler>(skip);
+		skipHandler.WindowToShow = readySkipWindow;
+		Button(skip, readySkip, "Cancel").onClick.Add(Call(skipHandler, "PlayReverse"));
 	}
 
 	static void BuildAchievements()

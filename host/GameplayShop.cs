@@ -85,13 +85,9 @@ public static partial class Scenes
 		shop.TurboTap = ShopItem(table, "4TurboTap", PowerUpTypes.AutoTap, 10, 30, 10).transform;
 		shop.SpecialDelivery = ShopItem(table, "5SpecialDelivery", PowerUpTypes.SpecialDelivery, 5, 0, 15).transform;
 		shop.InvestmentMultiplier = ShopItem(table, "6InvestmentMultiplier", PowerUpTypes.IncreaseInvestment, 2, 60, 10).transform;
-		// The tap multiplier goes through the ready/skip panel: its button checks the bucks against the item's price and
-		// opens that panel, whose ready button throws the power.
+		// The tap multiplier is bought like the others; its power opens the ready/skip panel, whose ready button throws it.
 		shop.TapMultiplier = ShopItem(table, "7TapMultiplier", PowerUpTypes.TapMultiplier, 5, 30, 10);
 		shop.ReadySkip = panels.transform.Find("18ReadySkip").GetComponent<ReadySkipPanel>();
-		UIButton tapButton = shop.TapMultiplier.transform.Find("BuyButton").GetComponent<UIButton>();
-		tapButton.onClick.Clear();
-		tapButton.onClick.Add(Call(shop, "OpenReadySkipPanel"));
 		Transform bills = ShopRow(table, "8Bucks").transform;
 		foreach (Ids pack in new[] { Ids.buckspack1, Ids.buckspack2, Ids.buckspack3, Ids.buckspack4, Ids.buckspack5, Ids.buckspack6 })
 		{
@@ -155,6 +151,9 @@ public static partial class Scenes
 		piggy.MenuNameTerm = "Menu/PiggyBank";
 		piggy.PiggyBankPanelPopUpBackColor = Color.white;
 		piggy.PiggyBankPanelPopUpBackOfferColor = new Color(1f, 0.92f, 0.016f);
+		// A shaken piggy bank rattles its coins.
+		piggy.shakeSFX = Add<PlaySFX>(piggyObject);
+		piggy.shakeSFX.type = Constants.SoundInfo.AudioIndices.Coin;
 		piggy.PiggyBankPanelWindowTweener = Window(piggyObject, "Content");
 		GameObject content = piggy.PiggyBankPanelWindowTweener.ElementList[0].gameObject;
 		piggy.PiggyBankPanelPopUpBack = Add<UISprite>(content);

@@ -87,6 +87,9 @@ public static class Commands
 				PlayerLoop.SetPause(arg == "on");
 				PlayerLoop.RunFrames(1);
 				return true;
+			case "shake":
+				PlayerLoop.Shake(new Vector3(0f, 0f, 3f));
+				return true;
 			case "quit":
 				PlayerLoop.Quit();
 				return false;

@@ -23,6 +23,7 @@ public class InputController : MonoBehaviour
     private List<Action> _shakeListeners = new List<Action>();
     private float _lastShakeTime = float.MinValue;
     private float _holdTapTimer;
+    private float _turboTapTimer;
     private Constants.GameplayInfo.InputState _state = Constants.GameplayInfo.InputState.Stopped;
 
     public static InputController SINGLETON
@@ -64,6 +65,16 @@ public class InputController : MonoBehaviour
             for (; _holdTapTimer >= 1f; _holdTapTimer -= 1f)
             {
                 Tap(Input.mousePosition);
+            }
+        }
+
+        // The turbo miner (auto tap) taps by itself, TurboMineMultiplier times a second, while it runs.
+        if (LevelManager.SINGLETON.TurboMiner)
+        {
+            _turboTapTimer += Time.deltaTime * LevelManager.SINGLETON.TurboMineMultiplier;
+            for (; _turboTapTimer >= 1f; _turboTapTimer -= 1f)
+            {
+                Tap(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
             }
         }
 

@@ -926,6 +926,7 @@ public class LevelManager : MonoBehaviour
         HUDManager.SINGLETON.InvestmentsPanel.TryAddPaywalls();
         HUDManager.SINGLETON.InvestmentsPanel.UnlockInvestments();
         HUDManager.SINGLETON.InvestmentsPanel.UpdateValues();
+        HUDManager.SINGLETON.ImprovementsPanel.UpdateValues();
         InterfaceV2.PaywallManager.SINGLETON.UpdateValues();
 
         //send Last Social Data

@@ -140,7 +140,7 @@ public class PetBehaviour : MonoBehaviour
 	}   
 
     /// <summary>
-    /// Nothing in this class calls this method; it returns the pet to Idle with a new random wait.
+    /// Called by the Stop clip's animation event; it returns the pet to Idle with a new random wait.
     /// </summary>
     private void StopAnimationCompleted()
     {

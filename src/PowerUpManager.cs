@@ -254,9 +254,9 @@ public class PowerUpManager : MonoBehaviour
         _powerUpList[powerUpIndex].AvatarComment = false;
         ((PowerUpTapMultiplier)_powerUpList[powerUpIndex]).OpenConfirmationPanel = false;
         _powerUpList[powerUpIndex].ApplyEffect();
-        // Unlike ActivateEffect, this adds without checking for an already active tap multiplier,
-        // so the same template can be listed twice.
-        _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+        // Listed once, so a running multiplier's timer restarts instead of running down twice.
+        if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
+            _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
     }
 
     /// Called on the destruction of the game object

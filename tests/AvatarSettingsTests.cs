@@ -294,7 +294,10 @@ public class AvatarSettingsTests : GameTest
 
 		Run("click " + RoomButtons + "Pet2", "click " + RoomButtons + "Parrot", "wait 12");
 		Assert.Equal("Pet1", Scenes.Find("Room/Pet").GetComponent<Animator>().runtimeAnimatorController.name);
-		Assert.NotEqual(new Vector3(200, 0, 0), Scenes.Find("Room/Pet").transform.position);
+		// The pet walks left, stops, idles and walks back.
+		Assert.Equal(new Vector3(-200, 0, 0), Scenes.Find("Room/Pet").transform.position);
+		Run("wait 12");
+		Assert.Equal(new Vector3(200, 0, 0), Scenes.Find("Room/Pet").transform.position);
 		Assert.NotNull(Scenes.Find("Room/Parrot/Perch"));
 		NoFaults();
 	}

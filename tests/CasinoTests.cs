@@ -20,6 +20,8 @@ public class CasinoTests : GameTest
 	}
 
 	static int Bucks => LevelManager.SINGLETON.CurrentPremiumCoins;
+	static double V(Money m) => m.NumericValue * Math.Pow(1000, m.CurrentLevel);
+	static double Cash => V(LevelManager.SINGLETON.CurrentMoney);
 	static bool Enabled(string path) => Scenes.Find(path).GetComponent<UIButton>().isEnabled;
 	static string Text(string path) => Scenes.Find(path)?.GetComponent<UILabel>().text;
 	static void NoCasinoFaults() => Assert.DoesNotContain(PlayerLoop.Exceptions, e => e.ToString().Contains("Slots"));
@@ -32,7 +34,7 @@ public class CasinoTests : GameTest
 		OpenCasino("StandardSlotButton");
 		UnityEngine.Random.InitState(2);
 		Run("click " + Machine + "FreeSpinButton", "wait 4");
-		Assert.Equal("Investments +18% for 5:00", Text(Machine + "RewardDescription"));
+		Assert.Equal("Investments x18 for 5:00", Text(Machine + "RewardDescription"));
 		Run("click " + Machine + "Background", "wait 1");
 		Assert.True(PowerUpManager.SINGLETON.IncreaseInvestmentDurationLeft > 0);
 		Assert.Null(Scenes.Find(Badge));
@@ -137,11 +139,12 @@ public class CasinoTests : GameTest
 		Run("wait 3");
 		Assert.False(LevelManager.GameFlow.IsGamePaused());
 		string won = Text(Win + "/DescriptionLabel");
+		double before = Cash, blast = (V(InvestmentsManager.SINGLETON.BaseTotalAmount) + V(LevelManager.SINGLETON.PickMiner.CurrentIncreaseValue)) / 2;
 		Run("click " + Win + "/ConfirmButton", "wait 3");
 		Assert.Null(Scenes.Find(Win));
 		Assert.True(won == null ? Scenes.Find("UI Root/GameplayHUD/Panels/18ReadySkip/Content") != null
 			: won.StartsWith("Investments") ? PowerUpManager.SINGLETON.IncreaseInvestmentDurationLeft > 0
-			: won.StartsWith("Earn") ? Bucks > 5 : LevelManager.SINGLETON.CurrentMoney > (Money)0, won);
+			: won.StartsWith("Earn") ? Bucks > 5 : Cash - before >= double.Parse(won.Split(' ')[2].TrimEnd('x')) * blast, won);
 		NoCasinoFaults();
 	}
 

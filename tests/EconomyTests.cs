@@ -174,8 +174,8 @@ public class EconomyTests : GameTest
 		Assert.Equal("9", Text(Header + "PremiumCoins/PremiumCoinQuantity"));
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("ResetBonus"), 3);
 		Assert.Equal(1, ProfileServer.SINGLETON.GameProgressInfo.ResetGameCount);
-		Run("click UI Root/GameplayHUD/MenuButtons/ImprovementsButton", "wait 1");
 		Assert.Equal("v1 > v2", Text(Menu + "ImprovementsPanel/LevelLabel"));
+		Assert.EndsWith(" > 6", Text(Menu + "ImprovementsPanel/IncreaseLabel"));
 	}
 
 	[Fact]
@@ -187,21 +187,5 @@ public class EconomyTests : GameTest
 		Assert.True(Shown("UI Root/GameplayHUD/ResetGamePanel/Content/ReachLevelLabel"));
 		Assert.Equal("1.00 k", Money());
 		Assert.Equal(0, ProfileServer.SINGLETON.GameProgressInfo.ResetGameCount);
-	}
-
-	[Fact]
-	public void ACompletedTaskPopsUpAndRaisesTheTasksBadge()
-	{
-		StartPlaying(p =>
-		{
-			p.TaskUserSettings.CurrentTaskType = (int)Constants.TaskInfo.TaskType.TapCount;
-			p.TaskUserSettings.TargetNumber = p.TaskUserSettings.RemainingNumber = 2;
-			p.TaskUserSettings.RewardType = (int)Constants.GameplayInfo.PowerUpTypes.EarnPremiumCoin;
-			p.TaskUserSettings.RewardValue = 3;
-		});
-		Assert.False(Shown(Header + "TasksBadge"));
-		Run("tap 2", "wait 0.5");
-		Assert.True(Shown(Header + "TasksBadge"));
-		Assert.NotEmpty(Text("UI Root/GameplayHUD/Panels/TaskPopup/DescriptionLabel"));
 	}
 }

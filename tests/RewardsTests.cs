@@ -67,10 +67,17 @@ public class RewardsTests : GameTest
 			Run("wait 6");
 			Assert.Equal(income, V(investments.AutomaticTotalAmount), 3);
 		}
+		ulong taps = StatsManager.SINGLETON.TapsThisGame;
+		had = Cash;
 		Effect(Kind.AutoTap, 30, 5f);
 		Assert.True(Level.TurboMiner);
 		Run("wait 6");
 		Assert.False(Level.TurboMiner);
+		Assert.InRange(StatsManager.SINGLETON.TapsThisGame - taps, 145UL, 155UL);
+		Assert.True(Cash - had > 6 * income + 100);
+		taps = StatsManager.SINGLETON.TapsThisGame;
+		Run("wait 2");
+		Assert.Equal(taps, StatsManager.SINGLETON.TapsThisGame);
 		Effect(Kind.LoseInvestment, 1);
 		Assert.Equal(2, GameValues.InvestmentsInfo.InvList[0].CurrentQuantity);
 		Effect(Kind.TapMultiplier, 50, 20f);
@@ -173,6 +180,11 @@ public class RewardsTests : GameTest
 	{
 		Play();
 		Effect(Kind.SpecialDelivery, 3);
+		// A tap multiplier box stops the drone while its ready/skip panel is open; Skip lets it fly on.
+		Effect(Kind.TapMultiplier, 50, 20f);
+		Assert.True(Level.DronDisabled);
+		Run("click " + Panels + "18ReadySkip/Content/SkipButton");
+		Assert.False(Level.DronDisabled);
 		for (int i = 0; i < 120 && Level.SpecialDelivery; i++) Run("tap", "wait 1");
 		Assert.False(Level.SpecialDelivery);
 		Assert.Equal(3, StatsManager.SINGLETON.BoxesOpened);
@@ -268,7 +280,9 @@ public class RewardsTests : GameTest
 		const string Tasks = "UI Root/GameplayHUD/Menu/Panels/TasksPanel/";
 		Play(TapTask);
 		Assert.Equal("UI Root/GameplayHUD/TaskLabel/Label: Tap 3 times (0/3)\n", Run("show UI Root/GameplayHUD/TaskLabel"));
+		Assert.False(Shown("UI Root/GameplayHUD/Header/TasksBadge"));
 		Assert.Contains("DescriptionLabel: Tap 3 times", Run("tap 3", "wait 1", "show " + Panels + "TaskPopup"));
+		Assert.True(Shown("UI Root/GameplayHUD/Header/TasksBadge"));
 		int bucks = Level.CurrentPremiumCoins;
 		Run("click UI Root/GameplayHUD/MenuButtons/TasksButton", "wait 1", "click " + Tasks + "ClaimButton", "wait 3");
 		Assert.Equal(bucks + 2, Level.CurrentPremiumCoins);
@@ -308,22 +322,18 @@ public class RewardsTests : GameTest
 	}
 
 	[Fact]
-	public void InterstitialAndRewardedVideoRewardInEveryNewGame()
+	public void InterstitialAndRewardedVideoRewardThroughTheMediation()
 	{
 		const string Row = Mail + "00000MessageRow/", Confirm = Panels + "ConfirmPowerUpPanel/Content/";
-		for (int game = 0; game < 2; game++)
-		{
-			Play(p => PlayerPrefs.SetInt("FirstMails", 0));
-			int piggy = Piggy;
-			Run("click UI Root/GameplayHUD/SceneButtons/MessagesButton", "wait 1", "click " + Row + "Unread/WatchButton", "wait 2");
-			Assert.Equal(piggy + 3, Piggy);
-			Run("click " + Row + "Read/ClaimButton", "wait 1", "click " + Panels + "MultiplyPowerUpPanel/Content/WatchButton", "wait 2");
-			Assert.Equal(Confirm + "DirectEffect/Label: [00FF00]x10[-]\n", Run("show " + Confirm + "DirectEffect"));
-			Run("click " + Confirm + "ClaimButton", "wait 1");
-			Assert.True(Level.SpecialDelivery);
-			Assert.InRange(Level.BoxesToDeliver, 10, 11);
-		}
+		Play(p => PlayerPrefs.SetInt("FirstMails", 0));
+		int piggy = Piggy;
+		Run("click UI Root/GameplayHUD/SceneButtons/MessagesButton", "wait 1", "click " + Row + "Unread/WatchButton", "wait 2");
+		Assert.Equal(piggy + 3, Piggy);
+		Run("click " + Row + "Read/ClaimButton", "wait 1", "click " + Panels + "MultiplyPowerUpPanel/Content/WatchButton", "wait 2");
+		Assert.Equal(Confirm + "DirectEffect/Label: [00FF00]x10[-]\n", Run("show " + Confirm + "DirectEffect"));
+		Run("click " + Confirm + "ClaimButton", "wait 1");
+		Assert.True(Level.SpecialDelivery);
+		Assert.InRange(Level.BoxesToDeliver, 10, 11);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
-
 }

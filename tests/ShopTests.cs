@@ -80,8 +80,22 @@ public class ShopTests : GameTest, IDisposable
 
 		Pay("buckspack2");
 		Run("click " + Shop + "5SpecialDelivery/BuyButton", "click " + TopUp + "Content/BuyButton", "wait 1");
-		Assert.Equal(2 + 120 - 15, Bucks);
+		Assert.Equal(2 + 150 - 15, Bucks);
 		Assert.True(LevelManager.SINGLETON.SpecialDelivery);
+	}
+
+	[Fact]
+	public void TheShopsTapMultiplierIsPaidOnceAndASecondOneRunsItsWholeTime()
+	{
+		const string Buy = "click " + Shop + "7TapMultiplier/BuyButton", Ready = "click " + Hud + "Panels/18ReadySkip/Content/ReadyButton";
+		Play(p => p.PremiumCoinsQuantity = 30);
+		Run("click " + Hud + "MenuButtons/ShopButton", "wait 1", Buy, Ready, "wait 5", Buy, Ready);
+		Assert.Equal(10, Bucks);
+		Run("wait 20");
+		Assert.True(LevelManager.SINGLETON.TapMultiplierActivated);
+		Run("wait 12");
+		Assert.False(LevelManager.SINGLETON.TapMultiplierActivated);
+		Assert.Equal(10, Bucks);
 	}
 
 	[Fact]
@@ -99,7 +113,14 @@ public class ShopTests : GameTest, IDisposable
 	public void PiggyBankKeepsItsBucksUntilBillingPaysForTheBreak()
 	{
 		Play(p => { p.PickMinerUserSettings.CurrentLevel = 3; PlayerPrefs.SetInt("PiggyBankUnlockd", 1); PlayerPrefs.SetInt("PiggyBankBucks", 40); });
-		Run("click " + Hud + "SceneButtons/PiggyBankButton", "wait 1", "click " + Pig + "BreakButton", "wait 3");
+		// Shaken, the open piggy bank rattles its coins; closed, it does not.
+		AudioClip rattle = SoundServer.SINGLETON.Clips[(int)Constants.SoundInfo.AudioIndices.Coin];
+		Func<bool> rattles = () => Array.Exists(FXPlayer.SINGLETON.GetComponents<AudioSource>(), s => s.isPlaying && s.clip == rattle);
+		Run("shake");
+		Assert.False(rattles());
+		Run("click " + Hud + "SceneButtons/PiggyBankButton", "wait 1", "shake");
+		Assert.True(rattles());
+		Run("click " + Pig + "BreakButton", "wait 3");
 		Assert.Equal(40, HUDManager.SINGLETON.GetCurrentBucksPiggyBank());
 		Assert.Equal(0, Bucks);
 

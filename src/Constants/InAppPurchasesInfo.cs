@@ -20,12 +20,11 @@ namespace Constants
             RESTORE_PRODUCTS_COMPLETE
         }
 
-        // Bucks per pack. No caller implies the amounts: picked, growing with the pack number.
         public const int BUCKSPACK1_PREMIUM_QUANTITY = 50;
-        public const int BUCKSPACK2_PREMIUM_QUANTITY = 120;
+        public const int BUCKSPACK2_PREMIUM_QUANTITY = 150;
         public const int BUCKSPACK3_PREMIUM_QUANTITY = 250;
-        public const int BUCKSPACK4_PREMIUM_QUANTITY = 550;
-        public const int BUCKSPACK5_PREMIUM_QUANTITY = 1200;
-        public const int BUCKSPACK6_PREMIUM_QUANTITY = 3000;
+        public const int BUCKSPACK4_PREMIUM_QUANTITY = 500;
+        public const int BUCKSPACK5_PREMIUM_QUANTITY = 1000;
+        public const int BUCKSPACK6_PREMIUM_QUANTITY = 5000;
     }
 }

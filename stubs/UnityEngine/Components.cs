@@ -68,14 +68,32 @@ namespace UnityEngine
 		public void Pause() => isPlaying = false;
 	}
 
-	public class RuntimeAnimatorController : Object { }
+	// An event of a clip: the function it calls on the object's scripts that long after the clip starts.
+	public class AnimationEvent
+	{
+		public string functionName;
+		public float time;
+	}
 
-	// Remembers the triggers that are set.
+	// The controller's states, as far as their clips call back: the events of the clip that each trigger starts.
+	public class RuntimeAnimatorController : Object
+	{
+		public Dictionary<string, AnimationEvent[]> events = new Dictionary<string, AnimationEvent[]>();
+	}
+
+	// Remembers the triggers that are set; a trigger starts its clip, whose events call their functions when due.
 	public class Animator : Behaviour
 	{
 		HashSet<string> triggers = new HashSet<string>();
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-		public void SetTrigger(string name) => triggers.Add(name);
+		public void SetTrigger(string name)
+		{
+			triggers.Add(name);
+			if (runtimeAnimatorController == null || !runtimeAnimatorController.events.TryGetValue(name, out var clip)) return;
+			foreach (var e in clip)
+				foreach (var mb in GetComponents<MonoBehaviour>())
+					if (Engine.FindMethod(mb.GetType(), e.functionName, 0) != null) mb.Invoke(e.functionName, e.time);
+		}
 		public void ResetTrigger(string name) => triggers.Remove(name);
 		internal override void ResetCopy() { base.ResetCopy(); triggers = new HashSet<string>(); }
 	}
