@@ -12,6 +12,9 @@ public class AvatarElementBase : MonoBehaviour
     // Set once, on the first element, and shared by all parts.
     protected static AvatarController _avatarController;
 
+    // The choices of a part picked from a sprite list (hair has one per gender instead).
+    public List<Sprite> Sprites = new List<Sprite>();
+
     protected SpriteRenderer _renderer;
     protected Animator _animator;
     protected int _elementIndex;
@@ -44,6 +47,23 @@ public class AvatarElementBase : MonoBehaviour
 
     public virtual void SwitchGender()
     {
+    }
+
+    public virtual List<Sprite> GetSpriteList()
+    {
+        return Sprites;
+    }
+
+    public void SetElementIndex(int index)
+    {
+        _elementIndex = index;
+        ShowSprite(GetSpriteList(), Hidden);
+    }
+
+    // A part that the avatar's gender hides shows no sprite.
+    protected virtual bool Hidden
+    {
+        get { return false; }
     }
 
     public virtual void SaveSettings()

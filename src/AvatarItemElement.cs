@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using Constants;
-using UnityEngine;
 
 /// <summary>
 /// An avatar item picked from a sprite list and kept in one settings slot; -1 is none, the choice
@@ -8,20 +6,7 @@ using UnityEngine;
 /// </summary>
 public abstract class AvatarItemElement : AvatarElementBase
 {
-    public List<Sprite> Sprites = new List<Sprite>();
-
     protected abstract AvatarInfo.AvatarSettingsIndexes Slot { get; }
-
-    public List<Sprite> GetSpriteList()
-    {
-        return Sprites;
-    }
-
-    public void SetElementIndex(int index)
-    {
-        _elementIndex = index;
-        ShowSprite(Sprites);
-    }
 
     public override void Initialize()
     {

@@ -79,10 +79,7 @@ public class BubbleController : MonoBehaviour
     {
         _showTimeLeft = 0f;
         _currentTerm = null;
-        if (Bubble != null)
-        {
-            Bubble.SetActive(false);
-        }
+        Bubble.SetActive(false);
     }
 
     /// <summary>
@@ -110,13 +107,7 @@ public class BubbleController : MonoBehaviour
         _currentTerm = term;
         _showTimeLeft = ShowTime;
         _idleTimer = 0f;
-        if (BubbleLabel != null)
-        {
-            BubbleLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(term);
-        }
-        if (Bubble != null)
-        {
-            Bubble.SetActive(true);
-        }
+        BubbleLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(term);
+        Bubble.SetActive(true);
     }
 }

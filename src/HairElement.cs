@@ -16,15 +16,9 @@ public class HairElement : AvatarColoredElement
         get { return AvatarInfo.AvatarSettingsIndexes.HairColor; }
     }
 
-    public List<Sprite> GetSpriteList()
+    public override List<Sprite> GetSpriteList()
     {
         return IsFemale ? FemaleSprites : MaleSprites;
-    }
-
-    public void SetElementIndex(int index)
-    {
-        _elementIndex = index;
-        ShowSprite(GetSpriteList());
     }
 
     public override void Initialize()

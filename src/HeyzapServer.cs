@@ -90,18 +90,8 @@ public class HeyzapServer : MonoBehaviour, LCDMediationDelegate
 
     #region LCDMediationDelegate
 
-    /// <summary>
-    /// The mediation keeps the first delegate it was given for the whole process, so its events
-    /// are passed on to the server alive now (a later one, after the first was destroyed).
-    /// </summary>
-    private HeyzapServer Live
-    {
-        get { return _instance != null ? _instance : this; }
-    }
-
     public void OnLoaded(LCDMain.AdTypes adType)
     {
-        if (!ReferenceEquals(Live, this)) { Live.OnLoaded(adType); return; }
         if (adType != LCDMain.AdTypes.BANNER)
         {
             Report(HeyZapInfo.ResultCodes.available, TagOf(adType, null));
@@ -110,7 +100,6 @@ public class HeyzapServer : MonoBehaviour, LCDMediationDelegate
 
     public void OnError(string description, LCDMain.AdTypes type, string zoneId)
     {
-        if (!ReferenceEquals(Live, this)) { Live.OnError(description, type, zoneId); return; }
         if (type == LCDMain.AdTypes.BANNER)
         {
             return;
@@ -123,7 +112,6 @@ public class HeyzapServer : MonoBehaviour, LCDMediationDelegate
 
     public void OnClick(LCDMain.AdTypes adType, string zoneId)
     {
-        if (!ReferenceEquals(Live, this)) { Live.OnClick(adType, zoneId); return; }
         if (adType != LCDMain.AdTypes.BANNER)
         {
             Report(HeyZapInfo.ResultCodes.click, TagOf(adType, zoneId));
@@ -132,7 +120,6 @@ public class HeyzapServer : MonoBehaviour, LCDMediationDelegate
 
     public void OnClose(LCDMain.AdTypes adType, string zoneId)
     {
-        if (!ReferenceEquals(Live, this)) { Live.OnClose(adType, zoneId); return; }
         if (adType == LCDMain.AdTypes.BANNER)
         {
             return;
@@ -154,7 +141,6 @@ public class HeyzapServer : MonoBehaviour, LCDMediationDelegate
 
     public void OnShow(LCDMain.AdTypes adType, string zoneId)
     {
-        if (!ReferenceEquals(Live, this)) { Live.OnShow(adType, zoneId); return; }
         if (adType == LCDMain.AdTypes.BANNER)
         {
             if (HeyzapBannerAdsManager != null)
@@ -168,7 +154,6 @@ public class HeyzapServer : MonoBehaviour, LCDMediationDelegate
 
     public void OnReward(LCDMain.AdTypes adType, string zoneId)
     {
-        if (!ReferenceEquals(Live, this)) { Live.OnReward(adType, zoneId); return; }
         if (!_videoRewarded)
         {
             _videoRewarded = true;

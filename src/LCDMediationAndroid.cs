@@ -32,7 +32,7 @@ public class LCDMediationAndroid : LCDMediationFactoryObject
 
 		activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
         {
-            gate.CallStatic("init", activity, new LCDMockMediationListener(this, dradevexGameObject));
+            gate.CallStatic("init", activity, new LCDMockMediationListener( dradevexGameObject));
 		}));
 	}
 
@@ -173,15 +173,11 @@ public class LCDMediationAndroid : LCDMediationFactoryObject
     /// </summary>
     class LCDMockMediationListener : AndroidJavaProxy
     {
-        private DradevexGameObject relay;
-        private LCDMediationAndroid owner;
-        // A relay that is gone (all objects destroyed) is made again for its back end.
-        private DradevexGameObject delegateObject { get { if (relay == null) relay = DradevexGameObject.GetInstance(owner); return relay; } }
+        private DradevexGameObject delegateObject;
 
-        public LCDMockMediationListener(LCDMediationAndroid owner, DradevexGameObject del) : base("com.alletro.lcdmockmediation.LCDMockMediation$LCDMediationListener")
+        public LCDMockMediationListener(DradevexGameObject del) : base("com.alletro.lcdmockmediation.LCDMockMediation$LCDMediationListener")
         {
-            this.owner = owner;
-            relay = del;
+            delegateObject = del;
         }
 
         void onInit(bool state)

@@ -28,9 +28,6 @@ public class NotificationIconController : MonoBehaviour
 
     private void SetIcon(NotificationIndex which, bool active)
     {
-        if ((int)which < Icons.Count && Icons[(int)which] != null)
-        {
-            Icons[(int)which].SetActive(active);
-        }
+        Icons[(int)which].SetActive(active);
     }
 }

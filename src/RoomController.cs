@@ -49,10 +49,7 @@ public class RoomController : MonoBehaviour
         {
             _defaultShown.Add(element.Show);
             _defaultLevels.Add(element.CurrentLevel);
-            if (SwitchAnimationCurve != null)
-            {
-                element.InitializeAnimationParameters(SwitchAnimationCurve, SwitchAnimationDuration);
-            }
+            element.InitializeAnimationParameters(SwitchAnimationCurve, SwitchAnimationDuration);
         }
         Resize(ItemsBought, BUYABLE_ITEMS);
         Resize(ItemsBoughtWithPremium, BUYABLE_ITEMS);
@@ -94,14 +91,7 @@ public class RoomController : MonoBehaviour
             element.CurrentLevel = level;
         }
 
-        if (SwitchAnimationCurve != null)
-        {
-            element.StartAnimation();
-        }
-        else
-        {
-            element.SetLevelWithNoAnim(element.CurrentLevel);
-        }
+        element.StartAnimation();
     }
 
     public void LoadSettings()

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using Constants;
-using UnityEngine;
 
 /// <summary>
 /// Beard or moustache, tinted with the whisker colour. A female avatar shows none (the panel locks
@@ -8,22 +6,14 @@ using UnityEngine;
 /// </summary>
 public class WhiskerElement : AvatarColoredElement
 {
-    public List<Sprite> Sprites = new List<Sprite>();
-
     protected override AvatarInfo.AvatarSettingsIndexes ColorSlot
     {
         get { return AvatarInfo.AvatarSettingsIndexes.WhiskerColor; }
     }
 
-    public List<Sprite> GetSpriteList()
+    protected override bool Hidden
     {
-        return Sprites;
-    }
-
-    public void SetElementIndex(int index)
-    {
-        _elementIndex = index;
-        ShowSprite(Sprites, IsFemale);
+        get { return IsFemale; }
     }
 
     public override void Initialize()

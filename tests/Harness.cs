@@ -1,6 +1,7 @@
 // Test helpers: a fresh save folder and a fresh start of the host's scenes for every test, and the host's commands.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -31,9 +32,12 @@ public abstract class GameTest : IDisposable
 		PlayerLoop.RunSeconds(seconds);
 	}
 
-	/// <summary>What a new process would start from, for the game's static pause reasons that outlive a scene.</summary>
+	/// <summary>What a new process would start from, for the static state that outlives a scene: the game's pause reasons,
+	/// its ad mediation (made once a process) and the store's listeners (what a test marked paid or owned stays).</summary>
 	static void FreshProcess()
 	{
+		typeof(LCDMediation).GetField("sharedInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		AlleTro.Bridge.RestartForTest();
 		while (LevelManager.GameFlow.IsGamePaused())
 			foreach (LevelManager.GameFlow.PauseTasks task in Enum.GetValues(typeof(LevelManager.GameFlow.PauseTasks))) LevelManager.GameFlow.RemovePauseTask(task);
 	}

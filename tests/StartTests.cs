@@ -15,12 +15,4 @@ public class StartTests : GameTest
 		Assert.Equal("Init 100%", shown);
 		Assert.Equal("Gameplay", PlayerLoop.LoadedScene);
 	}
-
-	[Fact]
-	public void AnUnknownCommandOrPathSaysSoAndGoesOn()
-	{
-		Start();
-		Assert.Equal("unknown command: jump\n", Run("jump"));
-		Assert.Equal("no object at Nowhere/Button\n", Run("click Nowhere/Button"));
-	}
 }

@@ -40,14 +40,10 @@ namespace InterfaceV2
 		}
 
 		/// <summary>
-		/// Buy button: refused at the cap; with too little money the shortfall window opens.
+		/// Buy button (disabled at the cap); with too little money the shortfall window opens.
 		/// </summary>
 		public void BuyPick()
 		{
-			if (IsCapped())
-			{
-				return;
-			}
 			if (LevelManager.SINGLETON.BuyPick())
 			{
 				// Room elements unlock by pick level.

@@ -137,7 +137,7 @@ namespace InterfaceV2
 				row.Title.text = LocalizationManager.GetTermTranslation(string.Format(InvestmentsManager.SINGLETON.InvestmentTitleTerm, i + 1));
 				row.Quantity.text = "x" + item.CurrentQuantity;
 				row.Income.text = item.IncrementPerUnit + perSecond;
-				row.Offline.text = item.OfflinePercent[Mathf.Min(item.CurrentOfflineIncomeLevel, item.OfflinePercent.Length - 1)] + "%";
+				row.Offline.text = item.OfflinePercent[item.CurrentOfflineIncomeLevel] + "%";
 				row.OfflineButton.SetActive(CanRaiseOfflineLevel(item));
 			}
 			UpdatePricesLabels();
@@ -172,10 +172,6 @@ namespace InterfaceV2
 		public void BuyInvestment(int id)
 		{
 			BuildRows();
-			if (id < 0 || id >= UnlockedInvestmentsCount())
-			{
-				return;
-			}
 			if (LevelManager.SINGLETON.BuyInvestment(id))
 			{
 				UpdateValues();
@@ -193,14 +189,9 @@ namespace InterfaceV2
 		public void RaiseOfflineLevel(int id)
 		{
 			InvestmentItem item = GameValues.InvestmentsInfo.InvList[id];
-			if (!CanRaiseOfflineLevel(item))
-			{
-				return;
-			}
 			if (LevelManager.SINGLETON.BuyWithPremiumCoin(item.OfflinePremiumPrice))
 			{
 				item.CurrentOfflineIncomeLevel++;
-				GoogleAnalyticsServer.SINGLETON.SendInAppBucksEvent("OfflineIncome", item.OfflinePremiumPrice, LevelManager.SINGLETON.CurrentPremiumCoins);
 				InGameAchievementManager.SINGLETON.InvestmentLevelUp();
 				UpdateValues();
 			}

@@ -37,14 +37,10 @@ namespace InterfaceV2
 		}
 
 		/// <summary>
-		/// Claim button: only a completed task pays; SetNewTask refreshes this panel and the HUD tag.
+		/// Claim button (enabled once the task is completed); SetNewTask refreshes this panel and the HUD tag.
 		/// </summary>
 		public void ClaimReward()
 		{
-			if (!TaskManager.SINGLETON.IsTaskCompleted)
-			{
-				return;
-			}
 			TaskManager.SINGLETON.ActivateReward();
 			HUDManager.SINGLETON.DeactivateTaskNotification();
 			TaskManager.SINGLETON.SetNewTask();

@@ -161,6 +161,12 @@ namespace AlleTro
 			_owned.Clear();
 			_paid.Clear();
 			OpenedUrls.Clear();
+			RestartForTest();
+		}
+
+		// Test only: the store as a new process of the game finds it: no listeners, not connected; what is owned or paid stays.
+		public static void RestartForTest()
+		{
 			IsConnected = false;
 			IsStoreLoaded = false;
 			OnBillingConnected = null;

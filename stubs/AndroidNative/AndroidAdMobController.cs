@@ -29,13 +29,8 @@ public interface GoogleMobileAdInterface
 
 public class AndroidAdMobController : SA.Common.Pattern.Singleton<AndroidAdMobController>, GoogleMobileAdInterface
 {
-	public bool IsEditorTestingEnabled;
-	public int EditorFillRate;
-
 	public void InitEditorTesting(bool isEditorTestingEnabled, int fillRate)
 	{
-		IsEditorTestingEnabled = isEditorTestingEnabled;
-		EditorFillRate = fillRate;
 		Console.Error.WriteLine("[AdMob] editor testing " + (isEditorTestingEnabled ? "on" : "off") + ", fill rate " + fillRate + "%");
 	}
 }

@@ -5,14 +5,14 @@ using System.Collections.Generic;
 
 public static class AndroidSocialGate
 {
-	public class Mail { public string Caption, Message, Subject, Recipients; }
+	public class Mail { public string Message, Subject, Recipients; }
 
 	public static readonly List<Mail> SentMails = new List<Mail>();
 
 	// The fifth argument is an image to attach (a Texture2D in the plug-in); callers pass null.
 	public static void SendMail(string caption, string message, string subject, string recipients, UnityEngine.Object attachment = null)
 	{
-		SentMails.Add(new Mail { Caption = caption, Message = message, Subject = subject, Recipients = recipients });
+		SentMails.Add(new Mail { Message = message, Subject = subject, Recipients = recipients });
 		Console.Error.WriteLine("[AndroidNative] mail composer: to \"" + recipients + "\" subject \"" + subject + "\"");
 	}
 }

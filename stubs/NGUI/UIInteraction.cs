@@ -20,7 +20,6 @@ public class UICamera : MonoBehaviour
 	public static GameObject fallThrough;
 	/// <summary>The event camera, set by an enabled UICamera each frame.</summary>
 	public static Camera currentCamera;
-	public static UICamera current;
 
 	/// <summary>Press and release, then click: raises onPress/onClick and sends OnPress(bool)/OnClick to go's components.</summary>
 	public static void Click(GameObject go)
@@ -53,7 +52,6 @@ public class UICamera : MonoBehaviour
 
 	protected void Update()
 	{
-		current = this;
 		currentCamera = GetComponent<Camera>();
 		if (Input.GetMouseButtonDown(0)) Click(fallThrough);
 	}
@@ -105,10 +103,9 @@ public class UIPopupList : MonoBehaviour
 	public void Clear() { items.Clear(); }
 }
 
-/// <summary>A text field; its value is shown in its label. A changed value runs onChange with current set to this input.</summary>
+/// <summary>A text field; its value is shown in its label. A changed value runs onChange.</summary>
 public class UIInput : MonoBehaviour
 {
-	public static UIInput current;
 	public UILabel label;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	string mValue = "";
@@ -122,10 +119,7 @@ public class UIInput : MonoBehaviour
 			if (label != null) label.text = text;
 			if (mValue == text) return;
 			mValue = text;
-			UIInput previous = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = previous; }
+			EventDelegate.Execute(onChange);
 		}
 	}
 }
@@ -156,55 +150,42 @@ public class UIDragScrollView : MonoBehaviour
 {
 }
 
-/// <summary>Stacks its active children downwards, each as high as its widget plus padding.</summary>
+/// <summary>Stacks its active children downwards, each as high as its widget.</summary>
 public class UITable : MonoBehaviour
 {
-	public Vector2 padding;
-	public bool repositionNow;
 
 	/// <summary>The children in order, active or not.</summary>
 	public List<Transform> GetChildList() => NGUITools.Children(transform);
 
 	public virtual void Reposition()
 	{
-		repositionNow = false;
 		float y = 0f;
 		foreach (Transform child in GetChildList())
 		{
 			if (!child.gameObject.activeSelf) continue;
 			UIWidget w = child.GetComponent<UIWidget>();
-			y -= padding.y;
-			child.localPosition = new Vector3(padding.x, y, 0f);
-			y -= (w != null ? w.height : 0) + padding.y;
+			child.localPosition = new Vector3(0f, y, 0f);
+			y -= w != null ? w.height : 0;
 		}
 	}
-
-	protected void LateUpdate() { if (repositionNow) Reposition(); }
 }
 
-/// <summary>Lines up its active children in cells of cellWidth by cellHeight, in a row or a column.</summary>
+/// <summary>Lines up its active children in a row of cells cellWidth wide.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-	public bool repositionNow;
 
 	/// <summary>The children in order, active or not.</summary>
 	public List<Transform> GetChildList() => NGUITools.Children(transform);
 
 	public virtual void Reposition()
 	{
-		repositionNow = false;
 		int n = 0;
 		foreach (Transform child in GetChildList())
 		{
 			if (!child.gameObject.activeSelf) continue;
-			child.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(n * cellWidth, 0f, 0f) : new Vector3(0f, -n * cellHeight, 0f);
+			child.localPosition = new Vector3(n * cellWidth, 0f, 0f);
 			n++;
 		}
 	}
-
-	protected void LateUpdate() { if (repositionNow) Reposition(); }
 }

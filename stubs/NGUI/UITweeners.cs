@@ -127,12 +127,10 @@ public class TweenRotation : UITweener
 	public override void SetStartToCurrentValue() { from = value; }
 }
 
-/// <summary>Plays the tweens of tweenGroup on tweenTarget (this object when unset), then runs onFinished once all have ended.</summary>
+/// <summary>Plays the tweens of tweenGroup on this object, then runs onFinished once all have ended.</summary>
 public class UIPlayTween : MonoBehaviour
 {
-	public GameObject tweenTarget;
 	public int tweenGroup;
-	public bool includeChildren;
 	/// <summary>Rewinds each tween to the start of the new direction before playing it.</summary>
 	public bool resetOnPlay;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -141,8 +139,7 @@ public class UIPlayTween : MonoBehaviour
 
 	public void Play(bool forward)
 	{
-		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
-		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>(true) : go.transform.GetComponents<UITweener>();
+		UITweener[] tweens = GetComponents<UITweener>();
 		mPlaying = new List<UITweener>();
 		foreach (UITweener tw in tweens)
 		{

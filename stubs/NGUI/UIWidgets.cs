@@ -148,18 +148,13 @@ public class UIAtlas : MonoBehaviour
 
 public class UIPanel : UIRect
 {
-	public enum Clipping { None, SoftClip }
-
 	float mAlpha = 1f;
 	public override float alpha { get { return mAlpha; } set { mAlpha = value; } }
 	public int depth;
-	/// <summary>With clipping, the panel shows only clipSize (the size of NGUI's base clip region); otherwise the whole screen.</summary>
-	public Clipping clipping = Clipping.None;
-	public Vector2 clipSize;
-
+	/// <summary>The panel shows the whole screen.</summary>
 	public Vector2 GetViewSize()
 	{
-		return clipping != Clipping.None ? clipSize : new Vector2(Screen.width, Screen.height);
+		return new Vector2(Screen.width, Screen.height);
 	}
 
 	public float width { get { return GetViewSize().x; } }

@@ -152,12 +152,7 @@ namespace UnityEngine
 		internal static void StopAll(MonoBehaviour mb, bool invokesToo)
 		{
 			Stop(c => ReferenceEquals(c.owner, mb));
-			if (invokesToo) CancelInvokes(mb, null);
-		}
-
-		internal static void CancelInvokes(MonoBehaviour mb, string name)
-		{
-			foreach (var i in invokes) if (ReferenceEquals(i.owner, mb) && (name == null || i.name == name)) i.gone = true;
+			if (invokesToo) foreach (var i in invokes) if (ReferenceEquals(i.owner, mb)) i.gone = true;
 		}
 
 		internal static void Clear()
