@@ -1,5 +1,5 @@
 // Part of the stand-in for the Unity engine (DESIGN.md): the built-in components and assets src uses. Nothing is drawn
-// or heard: they keep the state that callers set and read back.
+// or heard: they keep the state that callers set and read back, and a sound played is reported on standard error.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -63,7 +63,7 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
+		public void Play() { isPlaying = true; System.Console.Error.WriteLine("[Audio] plays " + clip?.name); }
 		public void Stop() => isPlaying = false;
 		public void Pause() => isPlaying = false;
 	}
