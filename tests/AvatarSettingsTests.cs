@@ -20,7 +20,7 @@ public class AvatarSettingsTests : GameTest
 	static string Text(string path) => Scenes.Find(path)?.GetComponent<UILabel>().text;
 	static void Type(string path, string text) => Scenes.Find(path).GetComponent<UIInput>().value = text;
 	static void NoFaults() => Assert.Empty(PlayerLoop.Exceptions.Select(e => e.ToString()));
-	static float Shown(string ratePart) => Scenes.Find(Rate + ratePart).GetComponent<UIPanel>().alpha;
+	static float RateShown(string ratePart) => Scenes.Find(Rate + ratePart).GetComponent<UIPanel>().alpha;
 
 	[Fact]
 	public void AvatarLookNameAndGenderAreSavedAndShownAfterRestart()
@@ -161,18 +161,18 @@ public class AvatarSettingsTests : GameTest
 			AndroidSocialGate.SentMails.Clear();
 			Run("click UI Root/GameplayHUD/MenuButtons/SlotsButton", "wait 1", "click UI Root/GameplayHUD/Menu/Panels/SlotsPanel/StandardSlotButton",
 				"wait 1", "click " + Panels + "SlotsTabFull/Content/FreeSpinButton", "wait 5");
-			Assert.Equal(0f, Shown("MainPanel"));
+			Assert.Equal(0f, RateShown("MainPanel"));
 			Run("click UI Root/GameplayHUD/Menu/CloseButton", "click " + Panels + "SlotsTabFull/Content/Background", "wait 2");
-			Assert.Equal(1f, Shown("MainPanel"));
+			Assert.Equal(1f, RateShown("MainPanel"));
 			Run("click " + Rate + "MainPanel/NoButton", "wait 1");
-			Assert.Equal(1f, Shown("FeedbackPanel"));
+			Assert.Equal(1f, RateShown("FeedbackPanel"));
 			Run("click " + Rate + "FeedbackPanel/SendButton", "wait 1");
 			Assert.EndsWith(" 2.6.13 Feedback", AndroidSocialGate.SentMails.Single().Subject);
-			Assert.Equal(0f, Shown("MainPanel") + Shown("FeedbackPanel"));
+			Assert.Equal(0f, RateShown("MainPanel") + RateShown("FeedbackPanel"));
 			Assert.Equal(1, PlayerPrefs.GetInt("RateMePosponed"));
 			HUDManagerV2.SINGLETON.OpenPanel(HUDManagerV2.PanelType.RateMePanel, "ClaimAchievement");
 			Run("wait 2");
-			Assert.Equal(0f, Shown("MainPanel"));
+			Assert.Equal(0f, RateShown("MainPanel"));
 		}
 		finally { GameValues.RateMe.CalmConditionsDelay = 0.5f; }
 		NoFaults();
@@ -186,20 +186,20 @@ public class AvatarSettingsTests : GameTest
 			StartRating(1);
 			HUDManagerV2.SINGLETON.OpenPanel(HUDManagerV2.PanelType.RateMePanel, "BuyInApp");
 			Run("wait 2");
-			Assert.Equal(0f, Shown("MainPanel"));
+			Assert.Equal(0f, RateShown("MainPanel"));
 
 			StartRating(1);
 			Assert.Equal(2, PlayerPrefs.GetInt("RateNumSessions"));
 			Run("wait 240");
 			HUDManagerV2.SINGLETON.OpenPanel(HUDManagerV2.PanelType.RateMePanel, "BuyInApp");
 			Run("wait 2");
-			Assert.Equal(1f, Shown("MainPanel"));
+			Assert.Equal(1f, RateShown("MainPanel"));
 			Run("click " + Rate + "MainPanel/NoButton", "click " + Rate + "FeedbackPanel/NoThanksButton", "wait 1");
 
 			StartPlaying(p => PlayerPrefs.SetString("RateMeLastShown", DateTime.Now.AddHours(-47).ToString()));
 			HUDManagerV2.SINGLETON.OpenPanel(HUDManagerV2.PanelType.RateMePanel, "BuyInApp");
 			Run("wait 2");
-			Assert.Equal(0f, Shown("MainPanel"));
+			Assert.Equal(0f, RateShown("MainPanel"));
 
 			StartPlaying(p => PlayerPrefs.SetString("RateMeLastShown", DateTime.Now.AddHours(-49).ToString()));
 			AlleTro.Bridge.OpenedUrls.Clear();
@@ -211,7 +211,7 @@ public class AvatarSettingsTests : GameTest
 			StartPlaying(p => PlayerPrefs.SetString("RateMeLastShown", DateTime.Now.AddDays(-30).ToString()));
 			HUDManagerV2.SINGLETON.OpenPanel(HUDManagerV2.PanelType.RateMePanel, "BuyInApp");
 			Run("wait 2");
-			Assert.Equal(0f, Shown("MainPanel"));
+			Assert.Equal(0f, RateShown("MainPanel"));
 		}
 		finally { GameValues.RateMe.CalmConditionsDelay = 0.5f; }
 		NoFaults();

@@ -19,9 +19,6 @@ public class CasinoTests : GameTest
 		if (machine != null) Run("click UI Root/GameplayHUD/Menu/Panels/SlotsPanel/" + machine, "wait 1");
 	}
 
-	static int Bucks => LevelManager.SINGLETON.CurrentPremiumCoins;
-	static double V(Money m) => m.NumericValue * Math.Pow(1000, m.CurrentLevel);
-	static double Cash => V(LevelManager.SINGLETON.CurrentMoney);
 	static bool Enabled(string path) => Scenes.Find(path).GetComponent<UIButton>().isEnabled;
 	static string Text(string path) => Scenes.Find(path)?.GetComponent<UILabel>().text;
 	static void NoCasinoFaults() => Assert.DoesNotContain(PlayerLoop.Exceptions, e => e.ToString().Contains("Slots"));

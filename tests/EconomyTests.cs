@@ -12,7 +12,6 @@ public class EconomyTests : GameTest
 
 	static string Text(string path) => Scenes.Find(path)?.GetComponent<UILabel>().text?.Trim();
 	static string Money() => Text(Header + "CurrentMoney/CurrentMoneyLabel");
-	static bool Shown(string path) => Scenes.Find(path) != null;
 
 	static void Rich(GameProgressInfo progress, float money, int bucks = 0)
 	{

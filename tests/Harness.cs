@@ -42,6 +42,12 @@ public abstract class GameTest : IDisposable
 			foreach (LevelManager.GameFlow.PauseTasks task in Enum.GetValues(typeof(LevelManager.GameFlow.PauseTasks))) LevelManager.GameFlow.RemovePauseTask(task);
 	}
 
+	/// <summary>A money amount as a plain number, and the player's money and bucks.</summary>
+	protected static double V(Money m) => m.NumericValue * Math.Pow(1000, m.CurrentLevel);
+	protected static double Cash => V(LevelManager.SINGLETON.CurrentMoney);
+	protected static int Bucks => LevelManager.SINGLETON.CurrentPremiumCoins;
+	protected static bool Shown(string path) => Scenes.Find(path) != null;
+
 	/// <summary>Runs host commands; returns what they printed.</summary>
 	protected static string Run(params string[] lines)
 	{

@@ -10,10 +10,7 @@ public class RewardsTests : GameTest
 	const string Cards = Panels + "4CardsPanel/Content/2CardsPanel", Actions = Cards + "/ConsumiblePanel";
 
 	static LevelManager Level => LevelManager.SINGLETON;
-	static double Cash => V(Level.CurrentMoney);
-	static double V(Money m) => m.NumericValue * Math.Pow(1000, m.CurrentLevel);
 	static int Piggy => HUDManager.SINGLETON.GetCurrentBucksPiggyBank();
-	static bool Shown(string path) => Scenes.Find(path) != null;
 	static void Effect(Kind kind, float modifier, float duration = 0f) => PowerUpManager.SINGLETON.ActivateEffect(kind, Vector3.zero, modifier, false, false, duration);
 
 	/// <summary>A returning player with three of the first investment (3/s income, piggy bank unlocked).</summary>

@@ -30,8 +30,6 @@ public class ShopTests : GameTest, IDisposable
 
 	static void Pay(string product) => AlleTro.Bridge.MarkPaidForTest(GameInfo.InApps.Prefix + product);
 
-	static int Bucks => LevelManager.SINGLETON.CurrentPremiumCoins;
-
 	[Fact]
 	public void ShopButtonGrantsAProductOnlyOnceBillingIsPaid()
 	{
