@@ -87,7 +87,6 @@ public static partial class Scenes
 		shop.InvestmentMultiplier = ShopItem(table, "6InvestmentMultiplier", PowerUpTypes.IncreaseInvestment, 2, 60, 10).transform;
 		// The tap multiplier is bought like the others; its power opens the ready/skip panel, whose ready button throws it.
 		shop.TapMultiplier = ShopItem(table, "7TapMultiplier", PowerUpTypes.TapMultiplier, 5, 30, 10);
-		shop.ReadySkip = panels.transform.Find("18ReadySkip").GetComponent<ReadySkipPanel>();
 		Transform bills = ShopRow(table, "8Bucks").transform;
 		foreach (Ids pack in new[] { Ids.buckspack1, Ids.buckspack2, Ids.buckspack3, Ids.buckspack4, Ids.buckspack5, Ids.buckspack6 })
 		{

@@ -61,25 +61,29 @@ public class InputController : MonoBehaviour
         else if (Input.touchCount > 0 && LevelManager.SINGLETON.HoldBonus)
         {
             // Holding the finger down repeats taps when the hold (auto tap) bonus is owned.
-            _holdTapTimer += Time.deltaTime * HoldTapsPerSecond * LevelManager.SINGLETON.HoldBonusMultiplier;
-            for (; _holdTapTimer >= 1f; _holdTapTimer -= 1f)
-            {
-                Tap(Input.mousePosition);
-            }
+            RepeatTaps(ref _holdTapTimer, HoldTapsPerSecond * LevelManager.SINGLETON.HoldBonusMultiplier, Input.mousePosition);
         }
 
         // The turbo miner (auto tap) taps by itself, TurboMineMultiplier times a second, while it runs.
         if (LevelManager.SINGLETON.TurboMiner)
         {
-            _turboTapTimer += Time.deltaTime * LevelManager.SINGLETON.TurboMineMultiplier;
-            for (; _turboTapTimer >= 1f; _turboTapTimer -= 1f)
-            {
-                Tap(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
-            }
+            RepeatTaps(ref _turboTapTimer, LevelManager.SINGLETON.TurboMineMultiplier, new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
         }
 
         UpdateState();
         CheckShake();
+    }
+
+    /// <summary>
+    /// Taps at that rate: the timer gathers this frame's share and every whole tap in it is made.
+    /// </summary>
+    private void RepeatTaps(ref float timer, float tapsPerSecond, Vector3 position)
+    {
+        timer += Time.deltaTime * tapsPerSecond;
+        for (; timer >= 1f; timer -= 1f)
+        {
+            Tap(position);
+        }
     }
 
     private void Tap(Vector3 position)
