@@ -12,10 +12,10 @@ public class DradevexGameObject : MonoBehaviour
     private AdEvent e;
     private LCDMediationAndroid dradevexInstance;
     /// <summary>
-    /// Filled from Java callback threads and drained on the main thread; the shown code takes no
-    /// lock around either side.
+    /// Filled from Java callback threads and drained on the main thread, so it is a synchronized
+    /// queue.
     /// </summary>
-    public Queue adEvents = new Queue();
+    public Queue adEvents = Queue.Synchronized(new Queue());
     
     public enum AdStates { AdLoaded = 0, AdFailed= 1, AdCliked = 2, AdClosed =3, AdShowed =4, AdReward = 5 };
 

@@ -100,13 +100,14 @@ public class InGameAchievementManager : MonoBehaviour
             _achievementList[i].TierViewed = ProfileServer.SINGLETON.GameProgressInfo.InGameAchievementUserSettings.TierViewedList[i];
         }
 
-        // Every RoomExit flag of the i-th room-limit achievement is set from the single saved
-        // entry at position i.
+        // The saved flags are one flat list, every flag of each room-limit achievement in turn, as
+        // SaveSettings appends them.
+        int exitIndex = 0;
         for(int i = 0; i < UpgradePickRoomLimitIndices.Count; i++)
         {
             for (int j = 0; j < ((InGameAchievementUpgradePickRoomLimit)_achievementList[UpgradePickRoomLimitIndices[i]]).RoomExit.Count; j++)
             {
-                ((InGameAchievementUpgradePickRoomLimit)_achievementList[UpgradePickRoomLimitIndices[i]]).RoomExit[j] = ProfileServer.SINGLETON.GameProgressInfo.InGameAchievementUserSettings.UpgradePickRoomLimitExited[i];
+                ((InGameAchievementUpgradePickRoomLimit)_achievementList[UpgradePickRoomLimitIndices[i]]).RoomExit[j] = ProfileServer.SINGLETON.GameProgressInfo.InGameAchievementUserSettings.UpgradePickRoomLimitExited[exitIndex++];
             }
         }
 
@@ -528,9 +529,9 @@ public class InGameAchievementManager : MonoBehaviour
         {
             upgradePickRoomAchievement = (InGameAchievementUpgradePickRoomLimit)_achievementList[UpgradePickRoomLimitIndices[i]];
             tierProgress = upgradePickRoomAchievement.TierProgress;
-            // Only room-limit achievements still on their first tier have the flag cleared, so a
-            // new run can earn them.
-            if (_achievementList[UpgradePickRoomLimitIndices[i]].TierProgress == 0 )
+            // The current tier's flag is cleared, so a new run can earn it; a finished achievement
+            // has no flag left to clear.
+            if (tierProgress < upgradePickRoomAchievement.RoomExit.Count)
             {
                 ((InGameAchievementUpgradePickRoomLimit)_achievementList[UpgradePickRoomLimitIndices[i]]).RoomExit[tierProgress] = false;
             }

@@ -20,15 +20,15 @@ public class LCDMediation
 
 	/// <summary>
 	/// A second call does nothing, so the delegate passed first stays the one that receives events
-	/// for the whole session.
+	/// for the whole session. An instance made earlier by InitTest gets its back end here.
 	/// </summary>
 	public static void InitMediation(LCDMediationDelegate delegateObject)
 	{
         if(sharedInstance == null)
         {
 			sharedInstance = new LCDMediation();
-            sharedInstance.InitLCDMediation(delegateObject);
         }
+        sharedInstance.InitLCDMediation(delegateObject);
 	}
     
     #endregion
@@ -125,8 +125,8 @@ public class LCDMediation
     }
 
     /// <summary>
-    /// Creates the instance without a back end, so unless InitMediation ran first lcdObject is
-    /// still null when Test uses it.
+    /// Creates the instance without a back end; until InitMediation gives it one, Test only logs
+    /// an error.
     /// </summary>
     public static void InitTest(string appId)
     {
@@ -215,7 +215,12 @@ public class LCDMediation
 
     private void Test(string appID)
     {
-        lcdObject.ShowTestSuite(appID);
+        if (lcdObject == null)
+        {
+            Debug.LogError("You must call InitMediation first");
+        }
+        else
+            lcdObject.ShowTestSuite(appID);
     }
 
     private void setUserConsent(bool consent){

@@ -644,7 +644,9 @@ public class LevelManager : MonoBehaviour
     /// <param name="multiplier">Multiplier multiplier.</param>
     public void StartTapMultiplier(float duration, float multiplier)
     {
-        LevelManager.GameFlow.AddPauseTask(LevelManager.GameFlow.PauseTasks.TapMultiplierActive);
+        // Added once: a multiplier started while one runs is finished (and removed) only once.
+        if (!_tapMultiplierActivated)
+            LevelManager.GameFlow.AddPauseTask(LevelManager.GameFlow.PauseTasks.TapMultiplierActive);
 
         _tapMultiplierActivated = true;
         _tapMultiplier = multiplier;

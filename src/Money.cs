@@ -189,7 +189,8 @@ public class Money
 
     public static Money operator +(Money a, float b)
     {
-        return new Money(a._currentValue + b, a.CurrentLevel);
+        // b is a plain amount at level None, so it is rescaled like any other Money.
+        return a + (Money)b;
     }
 
     public static Money operator -(Money a, Money b)
@@ -199,7 +200,7 @@ public class Money
 
     public static Money operator -(Money a, float b)
     {
-        return new Money(a._currentValue - b, a.CurrentLevel);
+        return a - (Money)b;
     }
 
     public static Money operator *(Money a, Money b)
@@ -235,11 +236,19 @@ public class Money
 
     public static bool operator ==(Money a, Money b)
     {
+        if ((System.Object)a == null || (System.Object)b == null)
+        {
+            return (System.Object)a == (System.Object)b;
+        }
         return a.CurrentLevel == b.CurrentLevel && a._currentValue == b._currentValue;
     }
 
     public static bool operator !=(Money a, Money b)
     {
+        if ((System.Object)a == null || (System.Object)b == null)
+        {
+            return (System.Object)a != (System.Object)b;
+        }
         return (a.CurrentLevel != b.CurrentLevel) || (a._currentValue != b._currentValue);
     }
 

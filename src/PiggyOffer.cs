@@ -51,13 +51,12 @@ public class PiggyOffer : MonoBehaviour
         }
         else
         {
-            // A one-time offer keeps its default start date once stored, so after a restart it
-            // never reads the saved date.
-            if (this._type == PiggyOfferType.UNIQUE) return;
-
             // If parsing fails, the start date becomes DateTime's minimum value; the loop below
             // then steps forward from there.
             DateTime.TryParse(InitialDate, out this._startDate);
+
+            // A one-time offer keeps its saved start date as it is.
+            if (this._type == PiggyOfferType.UNIQUE) return;
 
             if (this._startDate.Hour != this.StartingHour)
             {
@@ -66,9 +65,9 @@ public class PiggyOffer : MonoBehaviour
                 this._startDate = new DateTime(this._startDate.Year, this._startDate.Month, this._startDate.Day, this.StartingHour, 0, 0);
             }
 
-            // Jumps ahead by RefreshDays until the window hasn't ended yet. With RefreshDays 0 the
-            // loop would never end; CalculateType treats 0 as one-time, and those return above.
-            while (DateTime.Now > this.EndDate)
+            // Jumps ahead by RefreshDays until the window hasn't ended yet. An offer that never
+            // refreshes (a permanent one with RefreshDays 0) keeps its date.
+            while (this.RefreshDays > 0 && DateTime.Now > this.EndDate)
             {
                 this._startDate = this._startDate.AddDays(this.RefreshDays);
             }

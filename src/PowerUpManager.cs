@@ -225,8 +225,10 @@ public class PowerUpManager : MonoBehaviour
             {
                 ((PowerUpTapMultiplier)_powerUpList[powerUpIndex]).OpenConfirmationPanel = openConfirmationPanel;
                 // Only these types are tracked for expiry; any other type gets ApplyEffect below
-                // but is never timed or reset by this manager.
-                _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+                // but is never timed or reset by this manager. Each is listed once, so one still
+                // running restarts its timer instead of running down twice.
+                if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
+                    _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
             }
             else if(effectToActivate == GameplayInfo.PowerUpTypes.DecreaseInvestment || effectToActivate == GameplayInfo.PowerUpTypes.IncreaseInvestment)
             {
@@ -234,11 +236,13 @@ public class PowerUpManager : MonoBehaviour
             }
             else if(effectToActivate == GameplayInfo.PowerUpTypes.AutoTap)
             {
-                _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+                if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
+                    _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
             }
             else if(effectToActivate == GameplayInfo.PowerUpTypes.SpecialDelivery)
             {
-                _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+                if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
+                    _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
             }
         }
         // Applied in both branches, including when it replaced an opposing investment power-up.

@@ -52,9 +52,8 @@ public class SoundServer : MonoBehaviour
         _instance = this;
         DontDestroyOnLoad(this);
 
-        // The music source starts at volume 0, and PlayBGMusic(int, bool) returns early while
-        // volume is 0 or less, so something must raise the volume before that overload can start
-        // music.
+        // The music source starts at volume 0; PlayBGMusic fades it in, unless the game volume is
+        // 0 or the sound is muted.
         _source.volume = 0;
 	}
 
@@ -137,8 +136,9 @@ public class SoundServer : MonoBehaviour
     /// <param name="id">The clip index of the music to be played</param>
     public void PlayBGMusic(int id, bool WithDefaultFade)
     {
-        // A silent or muted source ignores play requests entirely, including clip changes.
-        if (_source.volume <= 0)
+        // With the game volume at 0 or the sound muted, play requests are ignored entirely,
+        // including clip changes; a stopped or paused track still plays again.
+        if (_gameVolume <= 0 || !_soundON)
             return;
 
         if (!_source.clip)

@@ -224,9 +224,8 @@ public class StatsManager : MonoBehaviour
         _totalCoinsBonusValue.text = "+" + LevelManager.SINGLETON.CoinBonus.ToString() + "%";
         _maxOfflineEarningsValue.text = (string)MaxOfflineEarnings + "/" + LocalizationManager.GetTermTranslation(SecondTerm);
         TimeSpan timePlayed = GameOpenTime;
-        // Only the Hours component is shown, so whole days are dropped: 1 day 2 hours displays as
-        // 2 hours.
-        _gameOpenTimeValue.text = String.Format(LocalizationManager.GetTermTranslation(TimeLabelTerm), timePlayed.Hours, timePlayed.Minutes, timePlayed.Seconds);
+        // Whole days are counted in the hours: 1 day 2 hours displays as 26 hours.
+        _gameOpenTimeValue.text = String.Format(LocalizationManager.GetTermTranslation(TimeLabelTerm), (int)timePlayed.TotalHours, timePlayed.Minutes, timePlayed.Seconds);
 
         //Position of he labels is wrong when the text gets longer
         _unboxedPremiumValue.overflowMethod = UILabel.Overflow.ResizeFreely;

@@ -321,8 +321,8 @@ public class TaskManager:MonoBehaviour
 
     public void LoadSettings()
     {
-        // Restores the saved task. Reward text and sprite are not saved; they are looked up again
-        // by reward type below.
+        // Restores the saved task. Reward text, sprite and flags are not saved; they are looked up
+        // again by reward type below.
         _currentTaskType = (Constants.TaskInfo.TaskType)ProfileServer.SINGLETON.GameProgressInfo.TaskUserSettings.CurrentTaskType;
         _previousTaskType = _currentTaskType;
         _targetNumber = ProfileServer.SINGLETON.GameProgressInfo.TaskUserSettings.TargetNumber;
@@ -336,14 +336,16 @@ public class TaskManager:MonoBehaviour
         _rewardValue = ProfileServer.SINGLETON.GameProgressInfo.TaskUserSettings.RewardValue; 
 
         bool tasksCalcCompleted = false;
-        // Takes the first task entry with a matching reward type. If none matches, the term and
-        // sprite keep their previous values.
+        // Takes the first task entry with a matching reward type. If none matches, the term,
+        // sprite and flags keep their previous values.
         for (int i = 0; i < GameValues.RewardsInfo.Tasks.Count && !tasksCalcCompleted; i++)
         {            
             if (GameValues.RewardsInfo.Tasks[i].PowerUpType == _rewardType)
             {
                 _currentRewardTranslationTerm = GameValues.RewardsInfo.Tasks[i].EffectDescriptionTerm;
                 _currentRewardSpriteName = GameValues.RewardsInfo.Tasks[i].SpriteName;
+                _rewardCancelIncrease = GameValues.RewardsInfo.Tasks[i].CancelBonus;
+                _rewardCountForTask = GameValues.RewardsInfo.Tasks[i].CountForTask;
                 tasksCalcCompleted = true;
             }
         }
@@ -367,7 +369,8 @@ public class TaskManager:MonoBehaviour
     }
 
     /// <summary>
-    /// Only reward type and value are stored. CancelBonus and CountForTask are not saved here.
+    /// Only reward type and value are stored. CancelBonus and CountForTask are not saved here;
+    /// LoadSettings takes them from the task entry of that reward type.
     /// </summary>
     public void SaveSettings()
     {

@@ -67,6 +67,7 @@ public class AvatarSettingsTests : GameTest
 	public void TheOlderAvatarSceneShowsTheSavedCurrenciesAndNameAndGoesBack()
 	{
 		StartPlaying(p => { p.PremiumCoinsQuantity = 7; p.AvatarUserSettings.Name = "Di"; });
+		UILabel odds = UnityEngine.Object.FindObjectOfType<SlotsPrizesPanel>().OddsTitleLabel;
 		Run("focus off", "focus on", "click UI Root/GameplayHUD/MenuButtons/SettingsButton", "click " + Settings + "DebugButton",
 			"click " + Panels + "DebugPanel/Content/AvatarCreationButton", "wait 1");
 		Assert.Equal("AvatarCreation", PlayerLoop.LoadedScene);
@@ -77,6 +78,14 @@ public class AvatarSettingsTests : GameTest
 		Assert.Equal("Gameplay", PlayerLoop.LoadedScene);
 		Assert.Equal("Ed", LevelManager.SINGLETON.Avatar.AvatarName);
 		Assert.NotEmpty(Text("UI Root/GameplayHUD/TaskLabel/Label"));
+		// The first Gameplay's prize table is gone and no longer follows the language.
+		try
+		{
+			I2.Loc.LocalizationManager.CurrentLanguage = "Spanish (Spain)";
+			Assert.Equal("Odds", odds.text);
+			Assert.Equal("Probabilidad", UnityEngine.Object.FindObjectOfType<SlotsPrizesPanel>().OddsTitleLabel.text);
+		}
+		finally { I2.Loc.LocalizationManager.CurrentLanguage = "English (United States)"; }
 		NoFaults();
 	}
 
@@ -110,6 +119,11 @@ public class AvatarSettingsTests : GameTest
 	public void SoundAndNotificationTogglesAreKeptAndAppliedAfterRestart()
 	{
 		StartPlaying();
+		// Paused music plays again when a track is asked for.
+		SoundServer.SINGLETON.PauseBGMusic();
+		Run("wait 1");
+		SoundServer.SINGLETON.PlayBGMusic((int)SoundServer.BGMusic.BGM2, true);
+		Assert.True(SoundServer.SINGLETON.IsBGMusicPlaying());
 		Run("click UI Root/GameplayHUD/MenuButtons/SettingsButton", "click " + Settings + "MusicButton", "click " + Settings + "SoundButton",
 			"click " + Settings + "NotifButton", "focus off", "quit");
 		StartPlaying();

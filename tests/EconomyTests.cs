@@ -114,11 +114,22 @@ public class EconomyTests : GameTest
 	}
 
 	[Fact]
+	public void MoneyAddsPlainAmountsAtTheirOwnLevelAndComparesWithNull()
+	{
+		Assert.Equal("2.50 k", (new Money(2f, 1) + 500f).Value);
+		Assert.Equal("1.50 k", (new Money(2f, 1) - 500f).Value);
+		Money none = null;
+		Assert.True(none == null);
+		Assert.True(new Money(1f, 0) != none);
+	}
+
+	[Fact]
 	public void TheStatsButtonFillsTheTenStatLabels()
 	{
-		StartPlaying();
+		StartPlaying(p => { p.StatsUserSettings.GameOpenTimeDays = 2; p.StatsUserSettings.GameOpenTimeHours = 3; });
 		Run("tap 4", "click " + Header + "StatsButton", "wait 1");
 		Assert.Equal("4", Text("UI Root/GameplayHUD/Panels/5StatsPanel/StatsLabels/3MinningTapsThisGameLabel/Value"));
+		Assert.StartsWith("51h 0m", Text("UI Root/GameplayHUD/Panels/5StatsPanel/StatsLabels/10GameOpenTimeLabel/Value"));
 		Assert.Equal(10, Scenes.Labels("UI Root/GameplayHUD/Panels/5StatsPanel/StatsLabels").Count(l => !l.EndsWith(": ")));
 	}
 

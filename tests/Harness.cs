@@ -21,10 +21,12 @@ public abstract class GameTest : IDisposable
 		PlayerLoop.RunSeconds(seconds);
 	}
 
-	/// <summary>Starts as a returning player (tutorial done, game saved), after edit has changed the saved state, and runs the given seconds.</summary>
-	protected void StartPlaying(Action<GameProgressInfo> edit = null, float seconds = 2f)
+	/// <summary>Starts as a returning player (tutorial done, game saved), after edit has changed the saved state, and runs the given seconds;
+	/// first runs in the new process before the scenes start.</summary>
+	protected void StartPlaying(Action<GameProgressInfo> edit = null, float seconds = 2f, Action first = null)
 	{
 		FreshProcess();
+		first?.Invoke();
 		Scenes.Start(SaveFolder);
 		GameProgressInfo progress = ProfileServer.SINGLETON.GameProgressInfo;
 		progress.GameSaved = true;

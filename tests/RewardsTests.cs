@@ -75,6 +75,14 @@ public class RewardsTests : GameTest
 		taps = StatsManager.SINGLETON.TapsThisGame;
 		Run("wait 2");
 		Assert.Equal(taps, StatsManager.SINGLETON.TapsThisGame);
+		// A second one while the first runs starts the time over, and runs it once.
+		Effect(Kind.AutoTap, 30, 5f);
+		Run("wait 2");
+		Effect(Kind.AutoTap, 30, 5f);
+		Run("wait 4");
+		Assert.True(Level.TurboMiner);
+		Run("wait 2");
+		Assert.False(Level.TurboMiner);
 		Effect(Kind.LoseInvestment, 1);
 		Assert.Equal(2, GameValues.InvestmentsInfo.InvList[0].CurrentQuantity);
 		Effect(Kind.TapMultiplier, 50, 20f);
@@ -288,6 +296,14 @@ public class RewardsTests : GameTest
 		Assert.False(TaskManager.SINGLETON.IsTaskCompleted);
 		Run("click " + Tasks + "ClaimButton", "wait 3");
 		Assert.Equal(bucks + 2, Level.CurrentPremiumCoins);
+
+		// A saved money blast task pays its blast as it was dealt, without the 5% coin bonus.
+		Play(p => { p.TaskUserSettings = new TaskUserSettings { CurrentTaskType = (int)TaskInfo.TaskType.TapCount, TargetNumber = 1, RemainingNumber = 0,
+			IsTaskCompleted = true, RewardType = (int)Kind.MoneyBlast, RewardValue = 1000 }; p.InGameAchievementUserSettings.TierCompletionList[24] = 5; });
+		InvestmentsManager investments = InvestmentsManager.SINGLETON;
+		double blast = (V(investments.BaseTotalAmount) + V(Level.PickMiner.CurrentIncreaseValue)) / 2 * 1000, had = Cash;
+		Run("click UI Root/GameplayHUD/MenuButtons/TasksButton", "wait 1", "click " + Tasks + "ClaimButton", "wait 3");
+		Assert.InRange(Cash - had, blast, blast + 5 * V(investments.AutomaticTotalAmount));
 	}
 
 	[Fact]
@@ -303,6 +319,9 @@ public class RewardsTests : GameTest
 		Assert.Equal(bucks + 2, Level.CurrentPremiumCoins);
 		Assert.Equal(1, InGameAchievementManager.SINGLETON.AchievementList[30].TierViewed);
 		Assert.False(Scenes.Find(Row + "ClaimButton").GetComponent<UIButton>().isEnabled);
+		// Reopened while it still slides out, the panel stays open.
+		Run("click " + Panels + "AchievementsPanel/Window/CloseButton", "wait 0.1", "click UI Root/GameplayHUD/Header/AchievementsButton", "wait 1");
+		Assert.True(Shown(Row + "ClaimButton"));
 	}
 
 	[Fact]
@@ -331,6 +350,17 @@ public class RewardsTests : GameTest
 		Run("click " + Confirm + "ClaimButton", "wait 1");
 		Assert.True(Level.SpecialDelivery);
 		Assert.InRange(Level.BoxesToDeliver, 10, 11);
+		Assert.Empty(PlayerLoop.Exceptions);
+	}
+
+	[Fact]
+	public void TheMediationStillServesAdsWhenItsTestSuiteWasAskedForFirst()
+	{
+		const string Row = Mail + "00000MessageRow/";
+		StartPlaying(p => { p.InvestmentsSettings.InvestmentsInfo[0] = 3; PlayerPrefs.SetInt("FirstMails", 0); }, first: () => LCDMain.InitTest("app"));
+		int piggy = Piggy;
+		Run("click UI Root/GameplayHUD/SceneButtons/MessagesButton", "wait 1", "click " + Row + "Unread/WatchButton", "wait 2");
+		Assert.Equal(piggy + 3, Piggy);
 		Assert.Empty(PlayerLoop.Exceptions);
 	}
 }

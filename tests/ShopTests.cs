@@ -94,6 +94,7 @@ public class ShopTests : GameTest, IDisposable
 		Run("wait 12");
 		Assert.False(LevelManager.SINGLETON.TapMultiplierActivated);
 		Assert.Equal(10, Bucks);
+		Assert.False(LevelManager.GameFlow.IsGamePaused());
 	}
 
 	[Fact]
@@ -189,6 +190,9 @@ public class ShopTests : GameTest, IDisposable
 	{
 		PlayAtFirstPaywall(20, 0);
 		Assert.Contains("Start/AmountLabel: 10.00 m", Run("show " + Card.TrimEnd('/')));
+		// Asked again for a tier it has, the manager hands back that tier's card.
+		GameObject card = Scenes.Find(Card.TrimEnd('/'));
+		Assert.Same(card, PaywallManager.SINGLETON.Add(0, card.transform.parent.gameObject));
 		Assert.Contains("TimeLabel: 00:19:", Run("click " + Card + "Start/StartButton", "wait 1", "show " + Card.TrimEnd('/')));
 		Assert.True(LevelManager.SINGLETON.CurrentMoney < new Money("10.1 m"));
 		Run("click " + Card + "Completing/SpeedUpButton", "wait 5");

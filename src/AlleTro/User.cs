@@ -12,6 +12,8 @@ namespace AlleTro
 		
 		private string id;
 		private bool idSaved;
+		// The query's answer comes back on a pool thread while the main thread reads the id.
+		private readonly object idLock = new object();
         private Action<Task<IEnumerable<ParseObject>>> versionsInDevelopmentReceivedEventHandler;
 
         #region Facilities
@@ -34,7 +36,7 @@ namespace AlleTro
 		#region Getters
 
 		public string Id {
-			get { return id; }
+			get { lock (idLock) { return id; } }
 		}
 
 		#endregion
@@ -43,10 +45,13 @@ namespace AlleTro
 
 		public void SaveIdIfNeeded()
 		{
-			if (!idSaved)
+			lock (idLock)
 			{
-				PlayerPrefs.SetString("UserId", id);
-				PlayerPrefs.Save();
+				if (!idSaved)
+				{
+					PlayerPrefs.SetString("UserId", id);
+					PlayerPrefs.Save();
+				}
 			}
 		}
 
@@ -85,8 +90,11 @@ namespace AlleTro
                 versionsInDevelopment = null;
             }
 
-            id = versionsInDevelopment != null && currentVersionIsOnDevelopment(versionsInDevelopment) ? "Test_" + Guid.NewGuid().ToString() : Guid.NewGuid().ToString();
-            idSaved = false;
+            string newId = versionsInDevelopment != null && currentVersionIsOnDevelopment(versionsInDevelopment) ? "Test_" + Guid.NewGuid().ToString() : Guid.NewGuid().ToString();
+            lock (idLock) {
+                id = newId;
+                idSaved = false;
+            }
         }
 
         private bool currentVersionIsOnDevelopment(IEnumerable<ParseObject> versionsInDevelopment) {

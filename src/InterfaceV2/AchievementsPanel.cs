@@ -94,6 +94,8 @@ namespace InterfaceV2 {
 		public override void OpenPanel () {
 			if (!isOpen) {
 				isOpen = true;
+				// A close still sliding out must not turn the reopened panel off.
+				CancelInvoke ("DeactivateGameObject");
 				gameObject.SetActive (true);
 				PanelTweenPosition.gameObject.SetActive (true);
 				GoogleAnalyticsServer.SINGLETON.SendView ("ACHIEVEMENTS");

@@ -162,9 +162,9 @@ namespace InterfaceV2
             // count.
             if (_unlocked && numberPaywall < Enum.GetValues(typeof(PaywallItem.PaywallLevel)).Length && numberPaywall < GameValues.PaywallInfo.Data.Count)
             {
-                // An existing entry is returned only when it equals the data entry at that index.
+                // An existing entry is returned only when its data is the data entry at that index.
                 // Otherwise a new child is created and appended.
-                if (numberPaywall < _paywallList.Count && _paywallList[numberPaywall] == GameValues.PaywallInfo.Data[numberPaywall])
+                if (numberPaywall < _paywallList.Count && _paywallList[numberPaywall].ItemInfo == GameValues.PaywallInfo.Data[numberPaywall])
                 {
                     go = _paywallList[numberPaywall].gameObject;
                 }

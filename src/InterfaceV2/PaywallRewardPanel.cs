@@ -59,9 +59,9 @@ namespace InterfaceV2
 
 				_paywallInfo = paywallInfo;
 
-				// Uses the next tier's sprite, except when the level equals the array length,
-				// where the level itself is the index.
-				_rewardSprite.spriteName = Constants.PaywallConstantInfo.PaywalllItemSpriteNames[((int)paywallLevel == Constants.PaywallConstantInfo.PaywalllItemSpriteNames.Length) ? (int)paywallLevel : (int)paywallLevel + 1];
+				// Uses the next tier's sprite, except at the last sprite, where the level itself is
+				// the index.
+				_rewardSprite.spriteName = Constants.PaywallConstantInfo.PaywalllItemSpriteNames[((int)paywallLevel + 1 == Constants.PaywallConstantInfo.PaywalllItemSpriteNames.Length) ? (int)paywallLevel : (int)paywallLevel + 1];
 				// Free aspect lets MakePixelPerfect take the sprite's native size, then
 				// height-based aspect scales it to 365 keeping proportions.
 				_rewardSprite.keepAspectRatio = UIWidget.AspectRatioSource.Free;

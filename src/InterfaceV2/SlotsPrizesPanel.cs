@@ -28,8 +28,12 @@ namespace InterfaceV2
 
         void Awake()
         {
-            // The subscription is never removed, so the handler outlives this object.
             LocalizationManager.OnLocalizeEvent += OnChangeLanguage;
+        }
+
+        void OnDestroy()
+        {
+            LocalizationManager.OnLocalizeEvent -= OnChangeLanguage;
         }
 
         void Start()
