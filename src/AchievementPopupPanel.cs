@@ -28,14 +28,14 @@ public class AchievementPopupPanel : MonoBehaviour
     {
         _descriptionLabel.text = description;
 
-        // The close timer starts on every show; overlapping shows each run their own timer.
+        // Every show restarts the close timer, so an older timer cannot close a newer popup.
         _windowHandler.PlayForward(true);
 
-        // The ID is read when the timer ends, so a newer show overwrites the ID an older timer
-        // will remove.
+        // The ID is read when the timer ends.
         _currentID = newID;
 
-        StartCoroutine(ClosePanelCoroutine());
+        StopCoroutine("ClosePanelCoroutine");
+        StartCoroutine("ClosePanelCoroutine");
     }
 
     public void ShowPanel(string title, string description, string spriteName, int newID)
@@ -48,7 +48,8 @@ public class AchievementPopupPanel : MonoBehaviour
 
         _currentID = newID;
 
-        StartCoroutine(ClosePanelCoroutine());
+        StopCoroutine("ClosePanelCoroutine");
+        StartCoroutine("ClosePanelCoroutine");
     }
 
     public void SetController(PopupController controller)

@@ -354,7 +354,7 @@ public class DronBox : InGameItem
         }
         if (!rewardChosen)
         {
-            int lastOption = NoPremiumRewardsList.Count - 1;
+            int lastOption = rewards.Count - 1;
             if (!LevelManager.SINGLETON.SpecialDelivery)
             {
                 if (rewards[lastOption].PowerUpType == Constants.GameplayInfo.PowerUpTypes.EarnPremiumUnboxedCoin)

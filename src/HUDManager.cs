@@ -539,11 +539,10 @@ public class HUDManager : MonoBehaviour
 
     public void UnlockPiggyBankPanel()
     {
-        // Because of operator precedence the last CheckInvestmentsItemAboveLevel test unlocks the
-        // jar on its own, without the GameSaved check.
+        // A saved game and any one of the three progress tests unlock the jar.
         if ((ProfileServer.SINGLETON.GameProgressInfo.GameSaved) && 
             (LevelManager.SINGLETON.PickMiner.CurrentLevel >= 3 || 
-            InvestmentsManager.SINGLETON.GetInvestmentItem(0).CurrentQuantity >= 2) || InvestmentsManager.SINGLETON.CheckInvestmentsItemAboveLevel(1, 1))
+            InvestmentsManager.SINGLETON.GetInvestmentItem(0).CurrentQuantity >= 2 || InvestmentsManager.SINGLETON.CheckInvestmentsItemAboveLevel(1, 1)))
 
         {
             PiggyBankPanel.Unlock();

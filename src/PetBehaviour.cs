@@ -63,9 +63,7 @@ public class PetBehaviour : MonoBehaviour
         // _movementDir is Right, the first walk toggles to Left.
         transform.position = RightPoint;
         Aux = _scale;
-        // The x scale is set to -1 rather than -1.2, so the first idle pose is narrower than later
-        // left-facing poses.
-        Aux.x = -1;
+        Aux.x *= -1;
         transform.localScale = Aux;
         _tweenPosition.from = RightPoint;
         _tweenPosition.to = LeftPoint;

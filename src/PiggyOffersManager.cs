@@ -189,6 +189,8 @@ public class PiggyOffersManager : MonoBehaviour
             // If the saved string is missing or unparseable, TryParse leaves DateTime.MinValue, so
             // the offer counts as already ended and is closed right away.
             DateTime.TryParse(currentOfferEnd, out _currentOfferEnd);
+            // The type is needed now, so that EndOffer keeps a permanent offer.
+            CurrentOffer.CalculateType();
             if(IsOfferEnded)
             {
                 // EndOffer leaves a permanent offer in place, so a permanent offer survives here

@@ -86,7 +86,8 @@ public class PowerUpManager : MonoBehaviour
             return;
         }
 
-        for(int i = 0; i < _currentPowerUpList.Count; i++)
+        // Walks the list backwards, so removing an expired power-up skips none of the others.
+        for(int i = _currentPowerUpList.Count - 1; i >= 0; i--)
         {
             // Special delivery has no timer; it ends only once the delivered count reaches the
             // target.
@@ -96,8 +97,6 @@ public class PowerUpManager : MonoBehaviour
                 {
                     _currentPowerUpList[i].Duration = 0;
                     _currentPowerUpList[i].ResetEffect();
-                    // Removing inside an ascending loop skips the element that moves into slot i
-                    // until the next frame.
                     _currentPowerUpList.RemoveAt(i);
                 }
             }

@@ -86,7 +86,7 @@ public class SoundServer : MonoBehaviour
     /// <returns>Returns the current volume for the game</returns>
     public float GetGameVolume()
     {
-        return AudioListener.volume;
+        return _gameVolume;
     }
 
     /// <summary>
@@ -222,7 +222,9 @@ public class SoundServer : MonoBehaviour
     {
         if (_bgMusicVolume != volume)
         {
-            StartCoroutine(FadeBGMusic(volume, 0.5f));
+            // While muted the new volume is only kept for later.
+            if (_soundON)
+                StartCoroutine(FadeBGMusic(volume, 0.5f));
             _bgMusicVolume = volume;
         }
     }

@@ -126,10 +126,11 @@ public class TapdaqController : MonoBehaviour
             // Exec delegate
             if (OnInterstitialClosedDelegate != null)
             {
-                OnInterstitialClosedDelegate();
-                // The close delegate is one-shot: it is cleared after running, so callers must set
-                // it again before each interstitial.
+                // The close delegate is one-shot: it is cleared before running, so callers must set
+                // it again before each interstitial, and one it sets itself is kept.
+                Action closed = OnInterstitialClosedDelegate;
                 OnInterstitialClosedDelegate = null;
+                closed();
             }
         }
     }

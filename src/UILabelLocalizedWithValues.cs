@@ -79,11 +79,7 @@ public class UILabelLocalizedWithValues : MonoBehaviour
     {
         LocalizationManager.OnLocalizeEvent -= OnChangeLanguage;
         _labelToTranslate = null;
-        // Clears the stored list, which may be the caller's own list.
-        if (_values != null)
-        {
-            _values.Clear();
-            _values = null;
-        }
+        // Only lets go of the stored list, which may be the caller's own list.
+        _values = null;
     }
 }

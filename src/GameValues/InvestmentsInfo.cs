@@ -30,7 +30,7 @@ namespace GameValues
 			new InvestmentItem(new Money(46.7f, 5), new Money(460f, 6), 12, 12 * 3600f),
 			new InvestmentItem(new Money(258f, 5), new Money(3f, 7), 12, 12 * 3600f),
 			new InvestmentItem(new Money(2.09f, 6), new Money(17.5f, 7), 12, 12 * 3600f),
-			new InvestmentItem(new Money(8.64f, 6), new Money(150f, 7), 16, 14 * 3600f),
+			new InvestmentItem(new Money(8.64f, 6), new Money(150f, 7), 16, 16 * 3600f),
 		};
 	}
 }

@@ -67,6 +67,11 @@ namespace InterfaceV2
 		}
 
 
+		void OnDestroy ()
+		{
+			UICamera.onPress -= OnPress;
+		}
+
 		private void DeactivatePanels ()
 		{
 			foreach (GameObject panel in menuPanels) {

@@ -199,7 +199,7 @@ namespace InterfaceV2 {
 
         private void VideoEventResult(Constants.HeyZapInfo.ResultCodes result, string Tag) {
             watching = false;
-            Debug.Log("Video Result: " + result + " " + tag);
+            Debug.Log("Video Result: " + result + " " + Tag);
 
             switch (result) {
                 case Constants.HeyZapInfo.ResultCodes.incentivized_result_complete:

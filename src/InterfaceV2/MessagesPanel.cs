@@ -70,7 +70,7 @@ namespace InterfaceV2 {
 
         void Start() {
             // Starts the sliding panel at its tween start, so the first open slides in from there.
-            PanelMovingTweener.transform.position = PanelTweenPosition.from;
+            PanelMovingTweener.transform.localPosition = PanelTweenPosition.from;
 
             PanelMovingTweener.SetActive(true);
 
@@ -421,7 +421,7 @@ namespace InterfaceV2 {
         /// unregisters this handler so it fires only once.
         /// </summary>
         private void StaticEventResult(Constants.HeyZapInfo.ResultCodes result, string Tag) {
-            Debug.Log("Static Result: " + result + " " + tag);
+            Debug.Log("Static Result: " + result + " " + Tag);
             switch (result) {
                 case Constants.HeyZapInfo.ResultCodes.hide:
                     Debug.Log("Interstitial - Hide");
@@ -451,7 +451,7 @@ namespace InterfaceV2 {
         }
 
         private void VideoEventResult(Constants.HeyZapInfo.ResultCodes result, string Tag) {
-            Debug.Log("Video Result: " + result + " " + tag);
+            Debug.Log("Video Result: " + result + " " + Tag);
             switch (result) {
                 case Constants.HeyZapInfo.ResultCodes.incentivized_result_complete:
                     Debug.Log("Incentivized - Result Complete");

@@ -580,10 +580,9 @@ namespace InterfaceV2
             // same clock must be used wherever CompleteTime is set.
             DateTime now = DateTime.Now.AddMinutes(PaywallManager.SINGLETON.SpeedUpMinutes);
 
-            // Only the Hours, Minutes and Seconds components are shown, so a remaining span of a
-            // day or more drops the days. For example, 1 day 2 h 5 m renders as 02:05:00. After
+            // Whole days are counted in the hours, so 1 day 2 h 5 m renders as 26:05:00. After
             // CompleteTime has passed, the components turn negative.
-            _progressBarTimeLabel.text = (PaywallManager.SINGLETON.CompleteTime - now).Hours.ToString("D2") + ":" + (PaywallManager.SINGLETON.CompleteTime - now).Minutes.ToString("D2") + ":" + (PaywallManager.SINGLETON.CompleteTime - now).Seconds.ToString("D2");
+            _progressBarTimeLabel.text = ((int)(PaywallManager.SINGLETON.CompleteTime - now).TotalHours).ToString("D2") + ":" + (PaywallManager.SINGLETON.CompleteTime - now).Minutes.ToString("D2") + ":" + (PaywallManager.SINGLETON.CompleteTime - now).Seconds.ToString("D2");
 
 
             // Remaining premium cost scales linearly with remaining time against the level's

@@ -326,6 +326,8 @@ namespace InterfaceV2 {
 				if (_userAnswear)
 				{
 					_userAnswear = false;
+					// Answered, so the next showing opens the panel again.
+					_isOpen = false;
 					_currentState = RateMeState.SHOWINGCOMPLETED;
 				}
 				else if (!_isOpen)

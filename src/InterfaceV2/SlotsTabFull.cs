@@ -234,7 +234,10 @@ namespace InterfaceV2 {
             StartCoroutine(ChronoUpdater());
 
             _lightsInterval = 1f;
-            StartCoroutine(LightsAnimator());
+            // Started by name so that one lights loop runs at a time: a reopened machine or a spin
+            // stops the running one first.
+            StopCoroutine("LightsAnimator");
+            StartCoroutine("LightsAnimator");
             MachineBackLights.GetComponent<TweenRotation>().duration = LightsIdleDuration;
         }
 
@@ -439,7 +442,8 @@ namespace InterfaceV2 {
             MachineCarouselPlayTween.Play(true);
 
             _lightsInterval = 0.13f;
-            StartCoroutine(LightsAnimator());
+            StopCoroutine("LightsAnimator");
+            StartCoroutine("LightsAnimator");
             MachineBackLights.GetComponent<TweenRotation>().duration = LightsSpinDuration;
 
             if(IsPremiumSlot) {

@@ -51,11 +51,6 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
-	public static class AudioListener
-	{
-		public static float volume { get; set; } = 1f;
-	}
-
 	// Plays until stopped or paused (clips are blank placeholders with no length).
 	public class AudioSource : Behaviour
 	{

@@ -118,7 +118,6 @@ namespace UnityEngine
 			Exceptions.Clear();
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Application.targetFrameRate = -1;
-			AudioListener.volume = 1f;
 			Time.fixedDeltaTime = 0.02f;
 			Application.persistentDataPath = persistentDataPath;
 			PlayerPrefs.Load();
