@@ -245,11 +245,7 @@ public class Money
 
     public static bool operator !=(Money a, Money b)
     {
-        if ((System.Object)a == null || (System.Object)b == null)
-        {
-            return (System.Object)a != (System.Object)b;
-        }
-        return (a.CurrentLevel != b.CurrentLevel) || (a._currentValue != b._currentValue);
+        return !(a == b);
     }
 
     /// <summary>

@@ -224,10 +224,8 @@ public class PowerUpManager : MonoBehaviour
             {
                 ((PowerUpTapMultiplier)_powerUpList[powerUpIndex]).OpenConfirmationPanel = openConfirmationPanel;
                 // Only these types are tracked for expiry; any other type gets ApplyEffect below
-                // but is never timed or reset by this manager. Each is listed once, so one still
-                // running restarts its timer instead of running down twice.
-                if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
-                    _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+                // but is never timed or reset by this manager.
+                ListOnce(_powerUpList[powerUpIndex]);
             }
             else if(effectToActivate == GameplayInfo.PowerUpTypes.DecreaseInvestment || effectToActivate == GameplayInfo.PowerUpTypes.IncreaseInvestment)
             {
@@ -235,13 +233,11 @@ public class PowerUpManager : MonoBehaviour
             }
             else if(effectToActivate == GameplayInfo.PowerUpTypes.AutoTap)
             {
-                if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
-                    _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+                ListOnce(_powerUpList[powerUpIndex]);
             }
             else if(effectToActivate == GameplayInfo.PowerUpTypes.SpecialDelivery)
             {
-                if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
-                    _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+                ListOnce(_powerUpList[powerUpIndex]);
             }
         }
         // Applied in both branches, including when it replaced an opposing investment power-up.
@@ -257,9 +253,15 @@ public class PowerUpManager : MonoBehaviour
         _powerUpList[powerUpIndex].AvatarComment = false;
         ((PowerUpTapMultiplier)_powerUpList[powerUpIndex]).OpenConfirmationPanel = false;
         _powerUpList[powerUpIndex].ApplyEffect();
-        // Listed once, so a running multiplier's timer restarts instead of running down twice.
-        if (!_currentPowerUpList.Contains(_powerUpList[powerUpIndex]))
-            _currentPowerUpList.Add(_powerUpList[powerUpIndex]);
+        ListOnce(_powerUpList[powerUpIndex]);
+    }
+
+    /// Tracks a power-up for expiry once, so one that is still running restarts its timer instead
+    /// of running down twice.
+    private void ListOnce(PowerUpBase powerUp)
+    {
+        if (!_currentPowerUpList.Contains(powerUp))
+            _currentPowerUpList.Add(powerUp);
     }
 
     /// Called on the destruction of the game object

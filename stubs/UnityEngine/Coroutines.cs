@@ -152,7 +152,13 @@ namespace UnityEngine
 		internal static void StopAll(MonoBehaviour mb, bool invokesToo)
 		{
 			Stop(c => ReferenceEquals(c.owner, mb));
-			if (invokesToo) foreach (var i in invokes) if (ReferenceEquals(i.owner, mb)) i.gone = true;
+			if (invokesToo) CancelInvokes(mb, null);
+		}
+
+		// The pending Invokes of mb: all of them, or those of one method.
+		internal static void CancelInvokes(MonoBehaviour mb, string name)
+		{
+			foreach (var i in invokes) if (ReferenceEquals(i.owner, mb) && (name == null || i.name == name)) i.gone = true;
 		}
 
 		internal static void Clear()

@@ -218,7 +218,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() => Scheduler.Stop(c => ReferenceEquals(c.owner, this));
 
 		public void Invoke(string methodName, float time) => Scheduler.invokes.Add(new Scheduler.Invocation { owner = this, name = methodName, at = Time.now + time });
-		public void CancelInvoke(string methodName) => Scheduler.invokes.ForEach(i => i.gone |= ReferenceEquals(i.owner, this) && i.name == methodName);
+		public void CancelInvoke(string methodName) => Scheduler.CancelInvokes(this, methodName);
 	}
 
 	// The messages Unity sends to a MonoBehaviour type, found once by reflection (public or not, declared on the type or a base).
