@@ -194,10 +194,10 @@ public class PiggyOffersManager : MonoBehaviour
             if(IsOfferEnded)
             {
                 // EndOffer leaves a permanent offer in place, so a permanent offer survives here
-                // even with an old end date.
+                // even with an old end date, and is shown below as a running one.
                 EndOffer();
             }
-            else
+            if(IsOfferActive)
             {
                 ActivateOfferInPanel();
             }

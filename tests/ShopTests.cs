@@ -145,6 +145,12 @@ public class ShopTests : GameTest, IDisposable
 		Assert.Contains("OfferMultiplier/MultiplierLabel: x5", shown);
 		Assert.Contains("OfferMultiplier/BucksLabel: 150", shown);
 		Assert.Contains("100% chance to", shown);
+
+		// A restart past its saved end keeps the permanent offer, with no new end, and shows it as a running one.
+		string end = DateTime.Now.AddHours(-2).ToString();
+		StartPlaying(p => PlayerPrefs.SetString("CurrentPiggyOfferEnd", end));
+		Assert.Contains("OfferMultiplier/MultiplierLabel: x5", Run("click " + Hud + "SceneButtons/PiggyBankButton", "wait 1", "show " + Pig.TrimEnd('/')));
+		Assert.Equal(end, PlayerPrefs.GetString("CurrentPiggyOfferEnd"));
 	}
 
 	[Fact]
