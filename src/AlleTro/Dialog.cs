@@ -4,7 +4,7 @@ namespace AlleTro
 {
 	public class Dialog
 	{
-		public System.Action<bool> OnComplete = delegate(bool obj) {};
+		public System.Action<bool> OnComplete = delegate(bool accepted) {};
 		
 		#region Creation
 		
