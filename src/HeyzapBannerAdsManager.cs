@@ -185,11 +185,11 @@ public class HeyzapBannerAdsManager : MonoBehaviour {
 
     public bool isTablet()
     {
-        // These are inches, not dpi; a diagonal of at least 6.5 inches counts as a tablet.
-        float horizontalDpi = Screen.width / Screen.dpi;
-        float verticalDpi = Screen.height / Screen.dpi;
+        // A diagonal of at least 6.5 inches counts as a tablet.
+        float horizontalInches = Screen.width / Screen.dpi;
+        float verticalInches = Screen.height / Screen.dpi;
 
-        float screenInches = Mathf.Sqrt(Mathf.Pow(horizontalDpi, 2) + Mathf.Pow(verticalDpi, 2));
+        float screenInches = Mathf.Sqrt(Mathf.Pow(horizontalInches, 2) + Mathf.Pow(verticalInches, 2));
 
         return screenInches >= 6.5f;
     }
