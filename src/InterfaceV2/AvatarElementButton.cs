@@ -19,8 +19,8 @@ namespace InterfaceV2
 			Sprite.color = color;
 			// Pixel-perfect sizing first, then shrinks to 90%; e.g. 100x80 becomes 90x72.
 			Sprite.MakePixelPerfect();
-			Sprite.height = (int)((float)Sprite.height * 0.9f);
-			Sprite.width = (int)((float)Sprite.width * 0.9f);
+			Sprite.height = (int)(Sprite.height * 0.9f);
+			Sprite.width = (int)(Sprite.width * 0.9f);
 		}
 
 		public void SetColor(Color color)

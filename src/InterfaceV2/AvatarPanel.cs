@@ -123,9 +123,9 @@ namespace InterfaceV2
 			// of the 01, 02 and later buttons.
 			_emptyElement = NGUITools.AddChild(ElementsTable.gameObject, ElementButtonPrefab);
 			_emptyElement.transform.name = "00ElementButton";
-			AvatarElementButton component = _emptyElement.GetComponent<AvatarElementButton>();
-			component.index = -1;
-			component.AvatarPanel = this;
+			AvatarElementButton emptyButton = _emptyElement.GetComponent<AvatarElementButton>();
+			emptyButton.index = -1;
+			emptyButton.AvatarPanel = this;
 		}
 
 		private void Start()
@@ -234,16 +234,16 @@ namespace InterfaceV2
 
 		private void initCurrentPanel()
 		{
-			List<Sprite> list = new List<Sprite>();
-			List<Color> list2 = new List<Color>();
+			List<Sprite> sprites = new List<Sprite>();
+			List<Color> colors = new List<Color>();
 			// Sections without a color list keep white, which leaves item sprites untinted.
-			Color white = Color.white;
+			Color elementColor = Color.white;
 			switch (currentPanel)
 			{
 			case AvatarPanels.Hair:
-				list = HairElement.GetSpriteList();
-				list2 = HairColorElement.ColorList;
-				white = HairColorElement.GetCurrentColor();
+				sprites = HairElement.GetSpriteList();
+				colors = HairColorElement.ColorList;
+				elementColor = HairColorElement.GetCurrentColor();
 				_panelHeight = AvatarPanelMaxHeight;
 				_emptyElement.SetActive(true);
 				ColorsRow.SetActive(true);
@@ -251,38 +251,38 @@ namespace InterfaceV2
 				break;
 			// Skin has colors only; the list of items stays empty, so every item button is hidden.
 			case AvatarPanels.Skin:
-				list2 = FaceColorElement.ColorList;
+				colors = FaceColorElement.ColorList;
 				_panelHeight = AvatarPanelColorsHeight;
 				ColorsRow.SetActive(true);
 				ElementsRow.SetActive(false);
 				break;
 			case AvatarPanels.Face:
-				list = WhiskerElement.GetSpriteList();
-				list2 = WhiskerColorElement.ColorList;
-				white = WhiskerColorElement.GetCurrentColor();
+				sprites = WhiskerElement.GetSpriteList();
+				colors = WhiskerColorElement.ColorList;
+				elementColor = WhiskerColorElement.GetCurrentColor();
 				_panelHeight = AvatarPanelMaxHeight;
 				_emptyElement.SetActive(true);
 				ColorsRow.SetActive(true);
 				ElementsRow.SetActive(true);
 				break;
 			case AvatarPanels.Shirt:
-				list = ShirtElement.GetSpriteList();
-				list2 = ShirtColorElement.ColorList;
-				white = ShirtColorElement.GetCurrentColor();
+				sprites = ShirtElement.GetSpriteList();
+				colors = ShirtColorElement.ColorList;
+				elementColor = ShirtColorElement.GetCurrentColor();
 				_panelHeight = AvatarPanelMaxHeight;
 				_emptyElement.SetActive(false);
 				ColorsRow.SetActive(true);
 				ElementsRow.SetActive(true);
 				break;
 			case AvatarPanels.Hat:
-				list = HatElement.GetSpriteList();
+				sprites = HatElement.GetSpriteList();
 				_panelHeight = AvatarPanelElementsHeight;
 				_emptyElement.SetActive(true);
 				ColorsRow.SetActive(false);
 				ElementsRow.SetActive(true);
 				break;
 			case AvatarPanels.Glasses:
-				list = GlassElement.GetSpriteList();
+				sprites = GlassElement.GetSpriteList();
 				_panelHeight = AvatarPanelElementsHeight;
 				_emptyElement.SetActive(true);
 				ColorsRow.SetActive(false);
@@ -296,22 +296,22 @@ namespace InterfaceV2
 			StopCoroutine("AvatarPanelHeightCoroutine");
 			StartCoroutine("AvatarPanelHeightCoroutine");
 			AvatarPanelTable.Reposition();
-			_neededColors = list2.Count;
-			_neededElements = list.Count;
+			_neededColors = colors.Count;
+			_neededElements = sprites.Count;
 			// Only creates the missing buttons. _currentColors counts the buttons made so far, so
 			// the pool never shrinks and each button keeps its index.
 			if (_neededColors >= _colorsList.Count)
 			{
 				for (int i = _currentColors; i < _neededColors; i++)
 				{
-					GameObject gameObject = NGUITools.AddChild(ColorsTable.gameObject, ColorButtonPrefab);
+					GameObject colorButtonObject = NGUITools.AddChild(ColorsTable.gameObject, ColorButtonPrefab);
 					// Zero-padded names keep the grid sorted by index, e.g. index 9 becomes
 					// "10ColorButton".
-					gameObject.transform.name = (i + 1).ToString("D2") + "ColorButton";
-					AvatarColorButton component = gameObject.GetComponent<AvatarColorButton>();
-					component.ColorIndex = i;
-					component.AvatarPanel = this;
-					_colorsList.Add(gameObject);
+					colorButtonObject.transform.name = (i + 1).ToString("D2") + "ColorButton";
+					AvatarColorButton colorButton = colorButtonObject.GetComponent<AvatarColorButton>();
+					colorButton.ColorIndex = i;
+					colorButton.AvatarPanel = this;
+					_colorsList.Add(colorButtonObject);
 					_currentColors++;
 				}
 			}
@@ -319,12 +319,12 @@ namespace InterfaceV2
 			{
 				for (int j = _currentElements; j < _neededElements; j++)
 				{
-					GameObject gameObject2 = NGUITools.AddChild(ElementsTable.gameObject, ElementButtonPrefab);
-					gameObject2.transform.name = (j + 1).ToString("D2") + "ElementButton";
-					AvatarElementButton component2 = gameObject2.GetComponent<AvatarElementButton>();
-					component2.index = j;
-					component2.AvatarPanel = this;
-					_elementsList.Add(gameObject2);
+					GameObject elementButtonObject = NGUITools.AddChild(ElementsTable.gameObject, ElementButtonPrefab);
+					elementButtonObject.transform.name = (j + 1).ToString("D2") + "ElementButton";
+					AvatarElementButton elementButton = elementButtonObject.GetComponent<AvatarElementButton>();
+					elementButton.index = j;
+					elementButton.AvatarPanel = this;
+					_elementsList.Add(elementButtonObject);
 					_currentElements++;
 				}
 			}
@@ -334,7 +334,7 @@ namespace InterfaceV2
 				if (k < _neededColors)
 				{
 					_colorsList[k].SetActive(true);
-					_colorsList[k].GetComponent<AvatarColorButton>().SetSpriteColor(list2[k]);
+					_colorsList[k].GetComponent<AvatarColorButton>().SetSpriteColor(colors[k]);
 				}
 				else
 				{
@@ -346,7 +346,7 @@ namespace InterfaceV2
 				if (l < _neededElements)
 				{
 					_elementsList[l].SetActive(true);
-					_elementsList[l].GetComponent<AvatarElementButton>().SetSprite(list[l], white);
+					_elementsList[l].GetComponent<AvatarElementButton>().SetSprite(sprites[l], elementColor);
 				}
 				else
 				{
@@ -410,13 +410,13 @@ namespace InterfaceV2
 
 		private void MoveColorsPanelLimited(float offset)
 		{
-			float num = 10f;
+			float maxX = 10f;
 			// Lower scroll limit is the negative overflow; e.g. 8 swatches of 60 in a 300-wide
 			// panel gives -180. When no content overflows, the scroll does nothing.
-			float num2 = -((float)_neededColors * ColorsTable.cellWidth - ColorsPanel.width);
-			if (!(num2 >= 0f))
+			float minX = -(_neededColors * ColorsTable.cellWidth - ColorsPanel.width);
+			if (!(minX >= 0f))
 			{
-				float x = Mathf.Clamp(ColorsPanel.gameObject.transform.localPosition.x + offset, num2, num);
+				float x = Mathf.Clamp(ColorsPanel.gameObject.transform.localPosition.x + offset, minX, maxX);
 				SpringPanel.Begin(ColorsPanel.gameObject, new Vector3(x, 0f, 0f), 10f);
 			}
 		}
@@ -478,13 +478,13 @@ namespace InterfaceV2
 
 		private void MoveElementsPanelLimited(float offset)
 		{
-			float num = 10f;
+			float maxX = 10f;
 			// The "none" button takes a cell when shown, so it counts toward the width.
-			int num2 = _neededElements + (_emptyElement.activeSelf ? 1 : 0);
-			float num3 = -((float)num2 * ElementsTable.cellWidth - ElementsPanel.width);
-			if (!(num3 >= 0f))
+			int cellCount = _neededElements + (_emptyElement.activeSelf ? 1 : 0);
+			float minX = -(cellCount * ElementsTable.cellWidth - ElementsPanel.width);
+			if (!(minX >= 0f))
 			{
-				float x = Mathf.Clamp(ElementsPanel.gameObject.transform.localPosition.x + offset, num3, num);
+				float x = Mathf.Clamp(ElementsPanel.gameObject.transform.localPosition.x + offset, minX, maxX);
 				SpringPanel.Begin(ElementsPanel.gameObject, new Vector3(x, 0f, 0f), 10f);
 			}
 		}
