@@ -4,7 +4,7 @@ using UnityEngine;
 namespace InterfaceV2 {
     /// <summary>
     /// One row in the achievements panel for a single achievement, picked by ID. SetID and
-    /// SetTasksPanel must be called before UpdateValues, since both ID and ap are read there.
+    /// SetAchievementsPanel must be called before UpdateValues, which reads both ID and the panel.
     /// </summary>
     public class AchievementTab : MonoBehaviour {
         public UISprite iconSprite;
@@ -20,7 +20,7 @@ namespace InterfaceV2 {
         public UILabel ClaimBucksLabel;
         private UIButton ClaimButton;
         private int ID;
-        private AchievementsPanel ap;
+        private AchievementsPanel achievementsPanel;
         private int tierMax;
         private bool _initValues = false;
         private int oldTierProgress = -1;
@@ -39,7 +39,7 @@ namespace InterfaceV2 {
             coinObject.SetActive(false);
             // The title term is built from a one-based index, so ID 0 looks up the term formatted
             // with 1.
-            titleLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(string.Format(ap.AchievementTitleTerm, ID + 1));
+            titleLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(string.Format(achievementsPanel.AchievementTitleTerm, ID + 1));
             tierMax = InGameAchievementManager.SINGLETON.AchievementList[ID].TierCount;
             for (int i = 0; i < 5; i++) {
                 stars[i].gameObject.SetActive(i < tierMax);
@@ -128,7 +128,7 @@ namespace InterfaceV2 {
             // viewed 1, this pays Bucks[1] and sets viewed to 2.
             if (tierProgression > 0 && claimedReward < tierProgression) {
                 // Play start pop in the going to be claimed index star location
-                ap.ClaimStarEffectStart(stars[claimedReward].transform);
+                achievementsPanel.ClaimStarEffectStart(stars[claimedReward].transform);
 
                 // Spawn premium bucks, according to the claimedReward index
                 int bucksReward = InGameAchievementManager.SINGLETON.AchievementList[ID].Bucks[claimedReward];
@@ -166,8 +166,8 @@ namespace InterfaceV2 {
             return ID;
         }
 
-        public void SetTasksPanel(AchievementsPanel tp) {
-            ap = tp;
+        public void SetAchievementsPanel(AchievementsPanel panel) {
+            achievementsPanel = panel;
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace InterfaceV2 {
 				achievementWidget.rightAnchor.target = transform;
 
 				AchievementTab achievementTab = achievementBar.GetComponentInChildren<AchievementTab> ();
-				achievementTab.SetTasksPanel (this);
+				achievementTab.SetAchievementsPanel (this);
 				achievementTab.SetID (i);
 				_achievementTabs.Add (achievementTab);
 			}
