@@ -37,8 +37,7 @@ namespace InterfaceV2 {
         private int _standardSpins
         {
             get {
-                int numberOfSpins = PlayerPrefs.GetInt("StandardSpins", 0);
-                return numberOfSpins;
+                return PlayerPrefs.GetInt("StandardSpins", 0);
             }
             set {
                 PlayerPrefs.SetInt("StandardSpins", value);
@@ -48,8 +47,7 @@ namespace InterfaceV2 {
         private int _premiumSpins
         {
             get {
-                int numberOfSpins = PlayerPrefs.GetInt("PremiumSpins", 0);
-                return numberOfSpins;
+                return PlayerPrefs.GetInt("PremiumSpins", 0);
             }
             set {
                 PlayerPrefs.SetInt("PremiumSpins", value);
@@ -109,10 +107,10 @@ namespace InterfaceV2 {
 
         void Awake()
         {
-            List<Transform> tempList = MachineCarouselGrid.GetChildList();
+            List<Transform> carouselItems = MachineCarouselGrid.GetChildList();
             _machineCarouselSprites = new List<UISprite>();
-            foreach (Transform tempTransform in tempList) {
-                _machineCarouselSprites.Add(tempTransform.GetComponent<UISprite>());
+            foreach (Transform carouselItem in carouselItems) {
+                _machineCarouselSprites.Add(carouselItem.GetComponent<UISprite>());
             }
             FreeSpinTimeLabel = FreeSpinTimeGameObject.GetComponent<UILabel>();
             _originalCarouselY = MachineCarouselPlayTween.gameObject.transform.localPosition;
@@ -532,25 +530,25 @@ namespace InterfaceV2 {
             RewardTextTitle.GetComponent<UIPlayTween>().Play(true);
             RewardTextDescription.GetComponent<UIPlayTween>().Play(true);
             RewardTextTapToContinue.GetComponent<UIPlayTween>().Play(true);
-            string tempString = LocalizationManager.GetTermTranslation(_prizeList[_chosenRewardIndex].EffectDescriptionTerm);
+            string description = LocalizationManager.GetTermTranslation(_prizeList[_chosenRewardIndex].EffectDescriptionTerm);
             switch (_prizeList[_chosenRewardIndex].PowerUpType) {
                 case (PowerUpTypes.MoneyBlast):
                 case (PowerUpTypes.MoneyBlastMini):
-                    tempString = string.Format(tempString, _prizeList[_chosenRewardIndex].ModifierValue);
+                    description = string.Format(description, _prizeList[_chosenRewardIndex].ModifierValue);
                     break;
                 case (PowerUpTypes.EarnPremiumCoin):
-                    tempString = string.Format(tempString, _prizeList[_chosenRewardIndex].ModifierValue);
+                    description = string.Format(description, _prizeList[_chosenRewardIndex].ModifierValue);
                     break;
                 case (PowerUpTypes.TapMultiplier):
-                    tempString = string.Format(tempString, _prizeList[_chosenRewardIndex].ModifierValue, _prizeList[_chosenRewardIndex].Duration);
+                    description = string.Format(description, _prizeList[_chosenRewardIndex].ModifierValue, _prizeList[_chosenRewardIndex].Duration);
                     break;
                 case (PowerUpTypes.IncreaseInvestment):
-                    tempString = string.Format(tempString, _prizeList[_chosenRewardIndex].ModifierValue, GetTranslatedTime(_prizeList[_chosenRewardIndex].Duration));
+                    description = string.Format(description, _prizeList[_chosenRewardIndex].ModifierValue, GetTranslatedTime(_prizeList[_chosenRewardIndex].Duration));
                     break;
                 default:
                     break;
             }
-            RewardTextDescription.GetComponent<UILabel>().text = tempString;
+            RewardTextDescription.GetComponent<UILabel>().text = description;
         }
 
         public void RewardShown()
