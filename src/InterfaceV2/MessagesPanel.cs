@@ -128,8 +128,8 @@ namespace InterfaceV2 {
             return false;
         }
 
-        private void GenerateMails(int num, MessageType messageType) {
-            for (int i = 0; i < num; i++) {
+        private void GenerateMails(int count, MessageType messageType) {
+            for (int i = 0; i < count; i++) {
                 AddNewMessage(messageType);
             }
         }

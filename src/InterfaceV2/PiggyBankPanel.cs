@@ -291,12 +291,12 @@ namespace InterfaceV2
 
             string realValue = CalculateRealMoney(_currentBucks);
             // The reward label prices the amount actually paid out, not the current balance.
-            string realValueMultiplied = CalculateRealMoney(_currentBucksReward);
+            string realValueReward = CalculateRealMoney(_currentBucksReward);
 
             RealValueLabelMain.text = realValue.ToString();
             RealValueLabelMainOffer.text = realValue.ToString();
             RealValueLabelRemider.text = realValue.ToString();
-            RealValueLabelReward.text = realValueMultiplied.ToString();
+            RealValueLabelReward.text = realValueReward.ToString();
         }
         
         /// <summary>

@@ -163,8 +163,8 @@ namespace InterfaceV2 {
 			yield return www;
 			try
 			{
-				bool r = JsonNode.ParseJsonString(www.text).ContainsKey("results");
-				Debug.Log("Json: "+www.text+" "+r);
+				bool hasResults = JsonNode.ParseJsonString(www.text).ContainsKey("results");
+				Debug.Log("Json: "+www.text+" "+hasResults);
 				var parsedInfo = JsonNode.ParseJsonString(www.text);
 				Debug.Log("trackID: "+parsedInfo["results"][0]["trackId"].ToJsonPrettyPrintString());
 				appID = (int)parsedInfo["results"][0]["trackId"];

@@ -20,13 +20,13 @@ namespace InterfaceV2
 		
 		void Start()
 		{
-			UIButton b = gameObject.GetComponent<UIButton>();
+			UIButton button = gameObject.GetComponent<UIButton>();
 			
 			// NGUI EventDelegate binds by method name, so renaming OpenPanel or ClosePanel
 			// silently breaks the button.
-			EventDelegate del = (mode == Mode.Open) ? new EventDelegate(this, "OpenPanel") : new EventDelegate(this, "ClosePanel");
+			EventDelegate onClickDelegate = (mode == Mode.Open) ? new EventDelegate(this, "OpenPanel") : new EventDelegate(this, "ClosePanel");
 			
-			b.onClick.Add(del);
+			button.onClick.Add(onClickDelegate);
 		}
 		
 		void OpenPanel()
