@@ -85,13 +85,13 @@ namespace InterfaceV2 {
             if (_maxOddsReward <= 0f) {
                 _maxOddsReward = 0;
                 for (int i = 0; i < GameValues.RewardsInfo.Mails.Count; i++) {
-                    _maxOddsReward += 1 / (float) GameValues.RewardsInfo.Mails[i].InverseOdds;
+                    _maxOddsReward += 1 / GameValues.RewardsInfo.Mails[i].InverseOdds;
                 }
             }
             float rewardsDice = UnityEngine.Random.Range(0f, _maxOddsReward);
             float partialRollAux = 0f;
             for (int i = 0; i < GameValues.RewardsInfo.Mails.Count; i++) {
-                partialRollAux += 1 / (float) GameValues.RewardsInfo.Mails[i].InverseOdds;
+                partialRollAux += 1 / GameValues.RewardsInfo.Mails[i].InverseOdds;
                 if (rewardsDice < partialRollAux) {
                     _chosenRewardIndex = i;
                     return;
