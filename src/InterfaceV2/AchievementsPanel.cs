@@ -35,7 +35,7 @@ namespace InterfaceV2 {
 			// The rows are created up front in a fixed count of 45, with IDs 0 to 44.
 			// UpdateSingleAchievementValues indexes this list directly, so an ID outside that
 			// range throws.
-			for (int i = 0; i < 45; ++i) {
+			for (int i = 0; i < Constants.AchievementInfo.ACHIEVEMENT_COUNT; ++i) {
 				GameObject achievementBar = NGUITools.AddChild (AchievementsTable.gameObject, AchievementRowPrefab);
 				// A zero-padded name (001, 002 and so on) keeps the rows in order when the table
 				// sorts them by name.

@@ -305,17 +305,17 @@ namespace InterfaceV2
         /// </summary>
         public string CalculateRealMoney(int bucks)
         {
-            if (bucks <= 50) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack1);
-            if (bucks <= 150) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack2);
-            if (bucks <= 250) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack3);
-            if (bucks <= 500) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack4);
-            if (bucks <= 1000) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack5);
-            if (bucks <= 5000) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack6);
+            if (bucks <= Constants.InAppPurchasesInfo.BUCKSPACK1_PREMIUM_QUANTITY) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack1);
+            if (bucks <= Constants.InAppPurchasesInfo.BUCKSPACK2_PREMIUM_QUANTITY) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack2);
+            if (bucks <= Constants.InAppPurchasesInfo.BUCKSPACK3_PREMIUM_QUANTITY) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack3);
+            if (bucks <= Constants.InAppPurchasesInfo.BUCKSPACK4_PREMIUM_QUANTITY) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack4);
+            if (bucks <= Constants.InAppPurchasesInfo.BUCKSPACK5_PREMIUM_QUANTITY) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack5);
+            if (bucks <= Constants.InAppPurchasesInfo.BUCKSPACK6_PREMIUM_QUANTITY) return PurchasesServer.SINGLETON.GetProductPrice("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack6);
             
             // Above 5000 the price is scaled linearly from the largest pack, e.g. 7500 bucks with
             // a 5000-buck pack at 10.00 gives 15.00, shown with the first pack's currency symbol.
             return PurchasesServer.SINGLETON.GetProductCurrencySymbol("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack1)
-                   + ((bucks) * ((PurchasesServer.SINGLETON.GetProductPriceFloat("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack6)) / 5000)).ToString("0.00");
+                   + ((bucks) * ((PurchasesServer.SINGLETON.GetProductPriceFloat("com.alletro.burgerbillionaire." + GameInfo.InApps.Ids.buckspack6)) / Constants.InAppPurchasesInfo.BUCKSPACK6_PREMIUM_QUANTITY)).ToString("0.00");
         }
 
         //---------------------------------------------------------------------
