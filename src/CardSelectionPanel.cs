@@ -348,7 +348,7 @@ public class CardSelectionPanel : MonoBehaviour
 
                 PowerUpManager.SINGLETON.ActivateEffect(reward.PowerUpType, Vector3.zero, reward.ModifierValue * 2, reward.CancelBonus, reward.CountForTask, reward.Duration, reward.AvatarComment, false,true);
             }
-            FXPlayer.SINGLETON.PlaySound(14, false);
+            FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.CardEffect, false);
         }
         else
         {

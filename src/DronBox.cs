@@ -208,7 +208,7 @@ public class DronBox : InGameItem
                 _holdAnimator.gameObject.SetActive(true);
                 _holdAnimator.Stop();
                 _holdAnimator.Play();
-                FXPlayer.SINGLETON.PlaySound(4, false);
+                FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.DronBox, false);
                 if (!LevelManager.SINGLETON.SpecialDelivery)
                 {
                     _nameLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(HoldLabelTerm);
@@ -224,7 +224,7 @@ public class DronBox : InGameItem
             {
                 _holdAnimator.Stop();
                 _holdAnimator.gameObject.SetActive(false);
-                FXPlayer.SINGLETON.StopSound(4);
+                FXPlayer.SINGLETON.StopSound((int)Constants.SoundInfo.AudioIndices.DronBox);
                 if (!LevelManager.SINGLETON.SpecialDelivery)
                 {
                     _nameLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(PressLabelTerm);
@@ -248,7 +248,7 @@ public class DronBox : InGameItem
         _holdAnimator.gameObject.SetActive(true);
         _holdAnimator.Stop();
         _holdAnimator.Play();
-        FXPlayer.SINGLETON.PlaySound(4, false);
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.DronBox, false);
         if (!LevelManager.SINGLETON.SpecialDelivery)
         {
             _nameLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(HoldLabelTerm);
@@ -284,7 +284,7 @@ public class DronBox : InGameItem
         }
         _holdAnimator.Stop();
         _holdAnimator.gameObject.SetActive(false);
-        FXPlayer.SINGLETON.StopSound(4);
+        FXPlayer.SINGLETON.StopSound((int)Constants.SoundInfo.AudioIndices.DronBox);
         if (!LevelManager.SINGLETON.SpecialDelivery)
         {
             _nameLabel.text = I2.Loc.LocalizationManager.GetTermTranslation(PressLabelTerm);

@@ -296,7 +296,7 @@ public class LevelManager : MonoBehaviour
 
     public void OnTouchScreen(Vector3 position)
     {
-        FXPlayer.SINGLETON.PlaySound(18, false);
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.Tap, false);
         _bubbleController.ResetIdleTimer();
         _sleepModeDetector.ResetCountdown();
 

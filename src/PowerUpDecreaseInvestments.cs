@@ -19,7 +19,7 @@ public class PowerUpDecreaseInvestments : PowerUpBase
         // second; the same call with a value above 1 is the increase power-up.
         InvestmentsManager.SINGLETON.MultiplyTotalMoneyAmount(ModifierValue);
         HUDManager.SINGLETON.DrawPowerUpRemainingTime(PowerUpTypes.DecreaseInvestment, Duration, ModifierValue);
-        FXPlayer.SINGLETON.PlaySound(5); //5 = Bad Sound
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.BadSound);
 
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowBadSpeech();
     }

@@ -16,7 +16,7 @@ public class PowerUpDecreaseMoney : PowerUpBase
     {
         // One-shot loss; nothing is restored later, so ResetEffect is empty.
         LevelManager.SINGLETON.SubstractCurrentMoney(ModifierValue);
-        FXPlayer.SINGLETON.PlaySound(5); //5 = Bad Sound
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.BadSound);
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowBadSpeech();
     }
 

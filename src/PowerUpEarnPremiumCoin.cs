@@ -17,7 +17,7 @@ public class PowerUpEarnPremiumCoin : PowerUpBase
     {
         // ModifierValue is truncated, so 2.9 spawns 2 coins.
         LevelManager.SINGLETON.SpawnPremiumCoin((int)ModifierValue);
-        FXPlayer.SINGLETON.PlaySound(15); //15 = Unbox Premium
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.UnboxPremium);
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowGoodSpeech();
         // Bill particles are skipped during a special delivery.
         if(!LevelManager.SINGLETON.SpecialDelivery)HUDManager.SINGLETON.PlayBillParticles();

@@ -17,7 +17,7 @@ public class PowerUpEarnUnboxedPremiumCoin : PowerUpBase
     {
         // Truncated like the boxed variant; these coins are added directly instead of spawned.
         LevelManager.SINGLETON.AddUnboxedPremiumCoins((int)ModifierValue);
-        FXPlayer.SINGLETON.PlaySound(15); //15 = Unbox Premium
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.UnboxPremium);
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowGoodSpeech();
         // Skipped during a special delivery, as in the other reward power-ups.
         if (!LevelManager.SINGLETON.SpecialDelivery) HUDManager.SINGLETON.PlayBillParticles();

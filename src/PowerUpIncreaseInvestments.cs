@@ -19,7 +19,7 @@ public class PowerUpIncreaseInvestments : PowerUpBase
         InvestmentsManager.SINGLETON.MultiplyTotalMoneyAmount(ModifierValue);
         HUDManager.SINGLETON.DrawPowerUpRemainingTime(PowerUpTypes.IncreaseInvestment, Duration, ModifierValue);
 
-        FXPlayer.SINGLETON.PlaySound(9); //9 = Coin Blast Power Up
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.CoinBlast);
 
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowGoodSpeech();
     }

@@ -18,7 +18,7 @@ public class PowerUpLoseInvestment : PowerUpBase
         InvestmentsManager.SINGLETON.LoseLastInvestment();
         // Only an open panel is refreshed; a closed one reads fresh values when opened.
         if (HUDManager.SINGLETON.InvestmentsPanel.IsOpen()) HUDManager.SINGLETON.InvestmentsPanel.UpdateValues();
-        FXPlayer.SINGLETON.PlaySound(5); //5 = Bad Sound
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.BadSound);
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowBadSpeech();
     }
 

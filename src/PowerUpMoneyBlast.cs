@@ -25,7 +25,7 @@ public class PowerUpMoneyBlast : PowerUpBase {
         if (HasCustomPosition) LevelManager.SINGLETON.AddCurrentMoneyAtPosition(ModifierValue, CustomPosition, CancelIncrease, CountForTask, true);
         else LevelManager.SINGLETON.AddCurrentMoney(ModifierValue, CancelIncrease, CountForTask, true);
         if (!LevelManager.SINGLETON.SpecialDelivery) HUDManager.SINGLETON.PlayCoinParticles();
-        FXPlayer.SINGLETON.PlaySound(9); //9 = Coin Blast Power Up
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.CoinBlast);
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowGoodSpeech();
     }
 

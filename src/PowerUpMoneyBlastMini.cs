@@ -23,8 +23,8 @@ public class PowerUpMoneyBlastMini : PowerUpBase
         if (HasCustomPosition) LevelManager.SINGLETON.AddCurrentMoneyAtPosition(ModifierValue, CustomPosition, CancelIncrease, CountForTask, false);
         else LevelManager.SINGLETON.AddCurrentMoney(ModifierValue, CancelIncrease, CountForTask, false);
         if (!LevelManager.SINGLETON.SpecialDelivery) HUDManager.SINGLETON.PlayCoinParticles();
-        // Uses its own sound id, not the full blast's 9.
-        FXPlayer.SINGLETON.PlaySound(22); //22 = Mini Coin Blast
+        // Uses its own sound id, not the full blast's CoinBlast.
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.MiniCoinBlast);
         if (AvatarComment) LevelManager.SINGLETON.BubbleController.ThrowGoodSpeech();
     }
 

@@ -305,7 +305,7 @@ public class TaskManager:MonoBehaviour
         HUDManager.SINGLETON.ActivateTaskNotification();
         // The leaderboard score is submitted after StatsManager's counter has been incremented.
         LevelManager.SINGLETON.SocialButtons.SubmitLeaderboard();
-        FXPlayer.SINGLETON.PlaySound(19);
+        FXPlayer.SINGLETON.PlaySound((int)Constants.SoundInfo.AudioIndices.TaskComplete);
     }
 
     public void ActivateReward()
