@@ -84,12 +84,12 @@ public class InvestmentsManager : MonoBehaviour
     {
         get
         {
-            int num = 0;
+            int total = 0;
             for (int i = 0; i < GameValues.InvestmentsInfo.InvList.Count; i++)
             {
-                num += GameValues.InvestmentsInfo.InvList[i].CurrentQuantity;
+                total += GameValues.InvestmentsInfo.InvList[i].CurrentQuantity;
             }
-            return num;
+            return total;
         }
     }
 
@@ -123,9 +123,9 @@ public class InvestmentsManager : MonoBehaviour
     {
         bool result = true;
         int gameLevel = (int)InterfaceV2.PaywallManager.SINGLETON.CurrentLevel;
-        int num = (gameLevel == 0) ? 0 : GameValues.PaywallInfo.Data[gameLevel - 1].PreviousUnlockedInversion;
+        int firstInvestment = (gameLevel == 0) ? 0 : GameValues.PaywallInfo.Data[gameLevel - 1].PreviousUnlockedInversion;
         int previousUnlockedInversion = GameValues.PaywallInfo.Data[gameLevel].PreviousUnlockedInversion;
-        for (int i = num; i < previousUnlockedInversion; i++)
+        for (int i = firstInvestment; i < previousUnlockedInversion; i++)
         {
             result &= (GameValues.InvestmentsInfo.InvList[i].CurrentQuantity >= 1);
         }
@@ -180,8 +180,8 @@ public class InvestmentsManager : MonoBehaviour
         // Bonuses are skipped when the base is zero or below, so a zero base stays zero.
         if (this._automaticTotalAmount > 0f)
         {
-            float @float = PlayerPrefs.GetFloat("ResetBonus", 0f);
-            this._automaticTotalAmount += this._automaticTotalAmount * @float;
+            float resetBonus = PlayerPrefs.GetFloat("ResetBonus", 0f);
+            this._automaticTotalAmount += this._automaticTotalAmount * resetBonus;
             // A coin bonus of zero or less adds nothing. A positive bonus is treated as a
             // percentage.
             this._automaticTotalAmount += this._automaticTotalAmount * ((LevelManager.SINGLETON.CoinBonus <= 0f) ? 0f : (LevelManager.SINGLETON.CoinBonus / 100f));
