@@ -251,13 +251,13 @@ public class Dron : MonoBehaviour
 
         // Converts the sprite width from UI-root units to pixels; a 100-wide sprite with a 1280
         // manual width on a 1920 screen gives 150 px.
-        float w = (float)(_sprite.width * Screen.width) / UIRoot.list[0].manualWidth;
+        float spriteWidth = (float)(_sprite.width * Screen.width) / UIRoot.list[0].manualWidth;
         // Normal borders keep half the sprite on screen; leaving borders lie two sprite widths
         // past each edge so the drone is fully out of view before hiding.
-        _normalBorderLimits.x = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(w / 2f, 0, 0)).x;
-        _normalBorderLimits.y = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(Screen.width - w / 2f, 0, 0)).x;
-        _leavingBorderLimits.x = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(w * -2, 0, 0)).x;
-        _leavingBorderLimits.y = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(Screen.width + w * 2, 0, 0)).x;
+        _normalBorderLimits.x = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(spriteWidth / 2f, 0, 0)).x;
+        _normalBorderLimits.y = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(Screen.width - spriteWidth / 2f, 0, 0)).x;
+        _leavingBorderLimits.x = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(spriteWidth * -2, 0, 0)).x;
+        _leavingBorderLimits.y = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(Screen.width + spriteWidth * 2, 0, 0)).x;
 
         _initialized = true;
     }
