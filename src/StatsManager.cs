@@ -96,9 +96,9 @@ public class StatsManager : MonoBehaviour
         {
             // Midnight today plus one day is the next local midnight; at 22:30 this returns 1h
             // 30m.
-            DateTime now = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-            now += new TimeSpan(1, 0, 0, 0);
-            return now - DateTime.Now;
+            DateTime nextMidnight = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            nextMidnight += new TimeSpan(1, 0, 0, 0);
+            return nextMidnight - DateTime.Now;
         }
     }
 
@@ -193,17 +193,17 @@ public class StatsManager : MonoBehaviour
 
         // The path depends on the exact names in the scene hierarchy; renaming any object in it
         // makes Find return null and the next call throw.
-        Transform _parentLabels = GameObject.Find("UI Root").transform.Find("GameplayHUD").Find("Panels").Find("5StatsPanel").Find("StatsLabels");
-        _unboxedPremiumValue = _parentLabels.Find("1UnboxedPremiumLabel").GetChild(0).GetComponent<UILabel>();
-        _daysResetValue = _parentLabels.Find("2DaysResetLabel").GetChild(0).GetComponent<UILabel>();
-        _miningTapsThisGameValue = _parentLabels.Find("3MinningTapsThisGameLabel").GetChild(0).GetComponent<UILabel>();
-        _miningTapsGlobalValue = _parentLabels.Find("4MinningTapsGlobalLabel").GetChild(0).GetComponent<UILabel>();
-        _boxesOpenedValue = _parentLabels.Find("5BoxesOpenedLabel").GetChild(0).GetComponent<UILabel>();
-        _tasksCompletedValue = _parentLabels.Find("6TasksCompletedLabel").GetChild(0).GetComponent<UILabel>();
-        _gameResetsValue = _parentLabels.Find("7GameResetsLabel").GetChild(0).GetComponent<UILabel>();
-        _totalCoinsBonusValue = _parentLabels.Find("8TotalCoinsBonusLabel").GetChild(0).GetComponent<UILabel>();
-        _maxOfflineEarningsValue = _parentLabels.Find("9OfflineEarningMaxLabel").GetChild(0).GetComponent<UILabel>();
-        _gameOpenTimeValue = _parentLabels.Find("10GameOpenTimeLabel").GetChild(0).GetComponent<UILabel>();
+        Transform statsLabels = GameObject.Find("UI Root").transform.Find("GameplayHUD").Find("Panels").Find("5StatsPanel").Find("StatsLabels");
+        _unboxedPremiumValue = statsLabels.Find("1UnboxedPremiumLabel").GetChild(0).GetComponent<UILabel>();
+        _daysResetValue = statsLabels.Find("2DaysResetLabel").GetChild(0).GetComponent<UILabel>();
+        _miningTapsThisGameValue = statsLabels.Find("3MinningTapsThisGameLabel").GetChild(0).GetComponent<UILabel>();
+        _miningTapsGlobalValue = statsLabels.Find("4MinningTapsGlobalLabel").GetChild(0).GetComponent<UILabel>();
+        _boxesOpenedValue = statsLabels.Find("5BoxesOpenedLabel").GetChild(0).GetComponent<UILabel>();
+        _tasksCompletedValue = statsLabels.Find("6TasksCompletedLabel").GetChild(0).GetComponent<UILabel>();
+        _gameResetsValue = statsLabels.Find("7GameResetsLabel").GetChild(0).GetComponent<UILabel>();
+        _totalCoinsBonusValue = statsLabels.Find("8TotalCoinsBonusLabel").GetChild(0).GetComponent<UILabel>();
+        _maxOfflineEarningsValue = statsLabels.Find("9OfflineEarningMaxLabel").GetChild(0).GetComponent<UILabel>();
+        _gameOpenTimeValue = statsLabels.Find("10GameOpenTimeLabel").GetChild(0).GetComponent<UILabel>();
     }
 
     /// Sets all the UI labels.
