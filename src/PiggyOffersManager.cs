@@ -311,13 +311,13 @@ public class PiggyOffersManager : MonoBehaviour
         string baseText = LocalizationManager.GetTermTranslation(OfferDescriptionTerm);
         // NGUI colour markup: "[RRGGBB]" opens the colour and "[-]" restores the previous one.
         baseText = String.Format("[{0}]{1}[-]", _normalTextColor, baseText);
-        string odd = LocalizationManager.GetTermTranslation(OfferDescriptionWinTerm);
-        odd = String.Format("[{0}]{1}[-]", _highlightedTextColor, odd);
+        string winText = LocalizationManager.GetTermTranslation(OfferDescriptionWinTerm);
+        winText = String.Format("[{0}]{1}[-]", _highlightedTextColor, winText);
         string multiplier = String.Format("[{0}]{1}[-]", _highlightedTextColor, "x" + CurrentOfferMultiplier);
         // The translated term is itself a format string: {0} takes the odd, {1} the coloured win
         // text and {2} the coloured multiplier, so the term must use these placeholders and no
         // others.
-        OfferDescription.text = String.Format(baseText, CurrentOffer.Odd, odd, multiplier);
+        OfferDescription.text = String.Format(baseText, CurrentOffer.Odd, winText, multiplier);
     }
 
     /// Converts color to string
