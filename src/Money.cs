@@ -52,10 +52,10 @@ public class Money
 
         if (parameters.Length == 2)
         {
-            float aux = 0;
-            float.TryParse(parameters[0], out aux);
+            float amount = 0;
+            float.TryParse(parameters[0], out amount);
 
-            Parse(aux, parameters[1]);
+            Parse(amount, parameters[1]);
         }        
     }
 
@@ -298,7 +298,7 @@ public class Money
     /// </summary>
     public static implicit operator Money(float a)
     {
-        return new Money(a, (int) 0);
+        return new Money(a, 0);
     }
 
     public override int GetHashCode()
