@@ -537,8 +537,8 @@ public class LevelManager : MonoBehaviour
     public void SubstractCurrentMoney(float multiplier)
     {
         //We use a Red BigCoin to draw discounts
-        Money M = _currentMoney * multiplier * (-1);
-        HUDManager.SINGLETON.DrawBigCoin(M, Color.red, false, false);
+        Money lostMoney = _currentMoney * multiplier * (-1);
+        HUDManager.SINGLETON.DrawBigCoin(lostMoney, Color.red, false, false);
     }
 
     public void AddCurrentMoney(float multiplier, bool cancelIncrease, bool countForTask, bool coloredBigCoin = true)
@@ -727,17 +727,17 @@ public class LevelManager : MonoBehaviour
 
     #endregion Game Modes
 
-    public void AddPremiumCoin(int quantity, bool _countForAchievement = false, bool _doubleMultiplierEnabled = true)
+    public void AddPremiumCoin(int quantity, bool countForAchievement = false, bool doubleMultiplierEnabled = true)
     {
         // Example: 5 coins with a premium multiplier of 2 give 10; pass false to add the amount as
         // is.
-        int finalPremiumValue = quantity * (_doubleMultiplierEnabled ? _premiumMultiplier : 1);
+        int finalPremiumValue = quantity * (doubleMultiplierEnabled ? _premiumMultiplier : 1);
 
         _currentPremiumCoin += finalPremiumValue;
 
         HUDManager.SINGLETON.UpdatePremiumCoins(_currentPremiumCoin);
 
-        if (_countForAchievement)
+        if (countForAchievement)
         {
             ProfileServer.SINGLETON.GameProgressInfo.StatsUserSettings.PremiumEarned += finalPremiumValue;
             InGameAchievementManager.SINGLETON.PremiumEarned();
