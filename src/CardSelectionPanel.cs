@@ -88,10 +88,10 @@ public class CardSelectionPanel : MonoBehaviour
         _timeWhenWindowOpened = Time.timeSinceLevelLoad;
         for (int i = 0; i < _cardList.Count; i++)
         {
-            int cardInt = UnityEngine.Random.Range(0, GameValues.RewardsInfo.Cards.Count);
+            int cardIndex = UnityEngine.Random.Range(0, GameValues.RewardsInfo.Cards.Count);
             // A LoseInvestment card is only dealt when LastInnvestmentIDWithError is zero or more;
             // otherwise the slot is redrawn.
-            bool repeatRandom = GameValues.RewardsInfo.Cards[cardInt].PowerUpType == Constants.GameplayInfo.PowerUpTypes.LoseInvestment && InvestmentsManager.SINGLETON.LastInnvestmentIDWithError < 0;
+            bool repeatRandom = GameValues.RewardsInfo.Cards[cardIndex].PowerUpType == Constants.GameplayInfo.PowerUpTypes.LoseInvestment && InvestmentsManager.SINGLETON.LastInnvestmentIDWithError < 0;
             if (repeatRandom)
             {
                 // Stepping i back redraws the same slot. If every entry in Cards is LoseInvestment
@@ -100,7 +100,7 @@ public class CardSelectionPanel : MonoBehaviour
                 i--;
                 continue;
             }
-            _cardList[i].CurrentPower = GameValues.RewardsInfo.Cards[cardInt];
+            _cardList[i].CurrentPower = GameValues.RewardsInfo.Cards[cardIndex];
 
             // Every card goes back to showing its back sprite, because a previous round may have
             // left a revealed face on it.
