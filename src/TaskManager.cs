@@ -190,13 +190,13 @@ public class TaskManager:MonoBehaviour
         // all weights computed in Awake.
         float tasksWheelCursor = Random.Range(0, _maximumOddNumber);
         bool tasksCalcCompleted = false;
-        float currentCalc = 0;
+        float cumulativeOdds = 0;
         // The first index whose running sum passes the cursor wins. If none does, taskListIndex
         // stays 0.
         for (int i = 0; i < GameValues.RewardsInfo.Tasks.Count && !tasksCalcCompleted; i++)
         {
-            currentCalc += 1 / GameValues.RewardsInfo.Tasks[i].InverseOdds;
-            if (tasksWheelCursor < currentCalc)
+            cumulativeOdds += 1 / GameValues.RewardsInfo.Tasks[i].InverseOdds;
+            if (tasksWheelCursor < cumulativeOdds)
             {
                 taskListIndex = i;
                 tasksCalcCompleted = true;
