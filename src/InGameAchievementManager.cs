@@ -182,25 +182,25 @@ public class InGameAchievementManager : MonoBehaviour
             }
         }
 
-        bool allInvestment = false;
+        bool notCompleted = false;
         InGameAchievementIntList anInvestment;
         for (int i = 0; i < EveryInvestmentIndices.Count; i++)
         {
             anInvestment = (InGameAchievementIntList)_achievementList[EveryInvestmentIndices[i]];
             tierProgress = anInvestment.TierProgress;
-            // Here allInvestment set to true means this achievement is not completed on this pass.
+            // Here notCompleted set to true means this achievement is not completed on this pass.
             // That is the case when every tier is already done or some investment is below the
             // current tier's quantity. Example: values 10, 25 at tier 0 complete only when every
             // investment has at least 10.
-            allInvestment = tierProgress >= anInvestment.TierCount;
-            for(int j = 0; j < GameValues.InvestmentsInfo.InvList.Count && !allInvestment; j++)
+            notCompleted = tierProgress >= anInvestment.TierCount;
+            for(int j = 0; j < GameValues.InvestmentsInfo.InvList.Count && !notCompleted; j++)
             {
                 if(GameValues.InvestmentsInfo.InvList[j].CurrentQuantity < anInvestment.Values[tierProgress])
                 {
-                    allInvestment = true;
+                    notCompleted = true;
                 }
             }
-            if(!allInvestment)
+            if(!notCompleted)
             {
                 SetNewAchievementCompleted(EveryInvestmentIndices[i]);
                 achievementCompleted = true;
@@ -222,22 +222,22 @@ public class InGameAchievementManager : MonoBehaviour
     public void InvestmentLevelUp()
     {
         bool achievementCompleted = false;
-        bool allInvestment = false;
+        bool notCompleted = false;
         int tierProgress = 0;
         InGameAchievementIntList offlineInvestment;
         for (int i = 0; i < InvestmentOfflineIndices.Count; i++)
         {
             offlineInvestment = (InGameAchievementIntList)_achievementList[InvestmentOfflineIndices[i]];
             tierProgress = offlineInvestment.TierProgress;
-            allInvestment = tierProgress >= offlineInvestment.TierCount;
-            for (int j = 0; j < GameValues.InvestmentsInfo.InvList.Count && !allInvestment; j++)
+            notCompleted = tierProgress >= offlineInvestment.TierCount;
+            for (int j = 0; j < GameValues.InvestmentsInfo.InvList.Count && !notCompleted; j++)
             {
                 if (tierProgress < offlineInvestment.Values.Count && GameValues.InvestmentsInfo.InvList[j].CurrentOfflineIncomeLevel < offlineInvestment.Values[tierProgress])
                 {
-                    allInvestment = true;
+                    notCompleted = true;
                 }
             }
-            if (!allInvestment)
+            if (!notCompleted)
             {
                 achievementCompleted = true;
                 SetNewAchievementCompleted(InvestmentOfflineIndices[i]);
