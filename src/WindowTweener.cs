@@ -46,10 +46,10 @@ public class WindowTweener : MonoBehaviour
 		// Tweeners are gathered once, so ones added to the elements later are never played.
 		for (int i = 0; i < ElementList.Count; i++)
 		{
-			UITweener[] components = ElementList[i].GetComponents<UITweener>();
-			for (int j = 0; j < components.Length; j++)
+			UITweener[] tweeners = ElementList[i].GetComponents<UITweener>();
+			for (int j = 0; j < tweeners.Length; j++)
 			{
-				_tweenList.Add(components[j]);
+				_tweenList.Add(tweeners[j]);
 			}
 		}
 	}
@@ -95,9 +95,9 @@ public class WindowTweener : MonoBehaviour
 					{
 						// Keeps the to/from ratio while starting from the current height; e.g.
 						// from 100 to 200 with a current height of 150 gives to 300.
-						float num = (float)tweenHeight.to / (float)tweenHeight.from;
+						float heightRatio = (float)tweenHeight.to / tweenHeight.from;
 						tweenHeight.SetStartToCurrentValue();
-						tweenHeight.to = (int)((float)tweenHeight.from * num);
+						tweenHeight.to = (int)(tweenHeight.from * heightRatio);
 					}
 				}
 				_tweenList[i].PlayForward();
@@ -111,10 +111,10 @@ public class WindowTweener : MonoBehaviour
 			// Buttons are disabled on close when this is set, so they are re-enabled here.
 			if (LockButtonsWhenClosing)
 			{
-				UIButton[] componentsInChildren = GetComponentsInChildren<UIButton>();
-				foreach (UIButton uIButton in componentsInChildren)
+				UIButton[] buttons = GetComponentsInChildren<UIButton>();
+				foreach (UIButton button in buttons)
 				{
-					uIButton.EnableButton();
+					button.EnableButton();
 				}
 			}
 		}
@@ -135,12 +135,12 @@ public class WindowTweener : MonoBehaviour
 			base.gameObject.SetActive(true);
 		}
 		// The wait equals the longest tween duration, so no element is hidden mid-animation.
-		float num = 0f;
+		float longestDuration = 0f;
 		for (int i = 0; i < _tweenList.Count; i++)
 		{
-			if (_tweenList[i].duration > num)
+			if (_tweenList[i].duration > longestDuration)
 			{
-				num = _tweenList[i].duration;
+				longestDuration = _tweenList[i].duration;
 			}
 			_tweenList[i].PlayReverse();
 		}
@@ -150,14 +150,14 @@ public class WindowTweener : MonoBehaviour
 		}
 		if (base.gameObject.activeSelf && base.gameObject.activeInHierarchy)
 		{
-			StartCoroutine(DeactivateAfterClose(num));
+			StartCoroutine(DeactivateAfterClose(longestDuration));
 		}
 		if (LockButtonsWhenClosing)
 		{
-			UIButton[] componentsInChildren = GetComponentsInChildren<UIButton>();
-			foreach (UIButton uIButton in componentsInChildren)
+			UIButton[] buttons = GetComponentsInChildren<UIButton>();
+			foreach (UIButton button in buttons)
 			{
-				uIButton.DisableButton();
+				button.DisableButton();
 			}
 		}
 	}
