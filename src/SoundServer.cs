@@ -278,8 +278,8 @@ public class SoundServer : MonoBehaviour
         // Uses real time, so fades still progress while Time.timeScale is 0.
         float startTime = Time.realtimeSinceStartup;
         time += startTime;
-        float vol = _source.volume;
-        float iterator = 0;
+        float startVolume = _source.volume;
+        float progress = 0;
 
         if (!_source.isPlaying)
         {
@@ -290,8 +290,8 @@ public class SoundServer : MonoBehaviour
         {
             // A zero duration gives progress 1, avoiding division by zero; for example from 0.2 to
             // 1 over 0.5s, after 0.25s the volume is 0.2 + 0.8 × 0.5 = 0.6.
-            iterator = ((time - startTime) == 0) ? 1 : (Time.realtimeSinceStartup - startTime) / (time - startTime);
-            _source.volume = vol + ((volume - vol) * iterator);
+            progress = ((time - startTime) == 0) ? 1 : (Time.realtimeSinceStartup - startTime) / (time - startTime);
+            _source.volume = startVolume + ((volume - startVolume) * progress);
             yield return null;
         } while (Time.realtimeSinceStartup < time);
         // The loop can overshoot slightly, so the target is set exactly; reaching 0 pauses rather
