@@ -64,7 +64,7 @@ public class RoomElementHandler : MonoBehaviour
     public void CheckEnabledButton(bool checkUnlockedWindow)
     {
         // Enabled state before the check, used to detect the disabled-to-enabled transition.
-        bool looked = _button.isEnabled;
+        bool wasEnabled = _button.isEnabled;
 
         if (LevelManager.SINGLETON.PickMiner.CurrentLevel < MinimumPickLevel)
         {
@@ -76,7 +76,7 @@ public class RoomElementHandler : MonoBehaviour
         }
 
         // Start passes false, so buttons already unlocked at load never pop the panel.
-        if (checkUnlockedWindow && ShowUnlockedWindow && !looked && _button.isEnabled && !LevelManager.SINGLETON.IsTutorial)
+        if (checkUnlockedWindow && ShowUnlockedWindow && !wasEnabled && _button.isEnabled && !LevelManager.SINGLETON.IsTutorial)
         {
             HUDManager.SINGLETON.ShowRoomUnlockedElementPanel(this);
         }
