@@ -46,7 +46,7 @@ public class AvatarCreationHUDManager : MonoBehaviour {
 
     public void UpdateTotalMoney(Money totalMoney)
     {
-        _totalMoneyLabel.text = (string)totalMoney;
+        _totalMoneyLabel.text = totalMoney;
     }
 
     public void UpdatePremiumCoins(int quantity)
