@@ -37,10 +37,10 @@ public class UILabelLocalizedWithValues : MonoBehaviour
     /// <summary>
     /// Single-value form; it fills only "{0}".
     /// </summary>
-    public void CopyToLabel(string values)
+    public void CopyToLabel(string value)
     {
         _values = new List<string>();
-        _values.Add(values);
+        _values.Add(value);
 
         string translated = LocalizationManager.GetTermTranslation(LocalizedTerm);
 
