@@ -5,8 +5,7 @@ namespace Constants
     public static class SoundInfo
     {
         /// <summary>
-        /// One member per clip in SoundServer.Clips, in load order. The literal ids used in code fix
-        /// 4, 5, 9, 14, 15, 18, 19 and 22; the other places are free, and those no code names
+        /// One member per clip in SoundServer.Clips, in load order; those no code names
         /// (WindowOpen, WindowClose, ButtonBuy, Coin, Achievement) are for inspector fields
         /// (WindowTweenerSFX, PlaySFX).
         /// </summary>
