@@ -112,15 +112,15 @@ public class InvestmentItem : IDisposable
         float percentValueTemp = OfflinePercent[_currentOfflineIncomeLevel] / 100f;
         if ((deltaTime.TotalMinutes > minutesBaseTime) || deltaTime.Days >= 1)
         {
-            return IncrementPerUnit * (float)_currentQuantity * minutesBaseTime * 60 * percentValueTemp;
+            return IncrementPerUnit * _currentQuantity * minutesBaseTime * 60 * percentValueTemp;
         }
-        return IncrementPerUnit * (float)_currentQuantity * ((float)deltaTime.TotalMilliseconds * 0.001f) * percentValueTemp;
+        return IncrementPerUnit * _currentQuantity * ((float)deltaTime.TotalMilliseconds * 0.001f) * percentValueTemp;
     }
 
     public Money CalculateMaxOfflineIncomePerSecond()
     {
         float percentValueTemp = OfflinePercent[_currentOfflineIncomeLevel] / 100f;
-        return IncrementPerUnit * (float)_currentQuantity * percentValueTemp;
+        return IncrementPerUnit * _currentQuantity * percentValueTemp;
     }
 
     public void Dispose()

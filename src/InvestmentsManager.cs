@@ -174,7 +174,7 @@ public class InvestmentsManager : MonoBehaviour
         this._automaticTotalAmount = 0f;
         for (int i = 0; i < GameValues.InvestmentsInfo.InvList.Count; i++)
         {
-            this._automaticTotalAmount += (float)GameValues.InvestmentsInfo.InvList[i].CurrentQuantity * GameValues.InvestmentsInfo.InvList[i].IncrementPerUnit;
+            this._automaticTotalAmount += GameValues.InvestmentsInfo.InvList[i].CurrentQuantity * GameValues.InvestmentsInfo.InvList[i].IncrementPerUnit;
         }
         this._baseTotalAmount = this._automaticTotalAmount;
         // Bonuses are skipped when the base is zero or below, so a zero base stays zero.
