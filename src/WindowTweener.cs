@@ -111,8 +111,7 @@ public class WindowTweener : MonoBehaviour
 			// Buttons are disabled on close when this is set, so they are re-enabled here.
 			if (LockButtonsWhenClosing)
 			{
-				UIButton[] buttons = GetComponentsInChildren<UIButton>();
-				foreach (UIButton button in buttons)
+				foreach (UIButton button in GetComponentsInChildren<UIButton>())
 				{
 					button.EnableButton();
 				}
@@ -154,8 +153,7 @@ public class WindowTweener : MonoBehaviour
 		}
 		if (LockButtonsWhenClosing)
 		{
-			UIButton[] buttons = GetComponentsInChildren<UIButton>();
-			foreach (UIButton button in buttons)
+			foreach (UIButton button in GetComponentsInChildren<UIButton>())
 			{
 				button.DisableButton();
 			}
